@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using Calranex.Utility;
 using System.Windows.Forms;
-using Calranex.BusinessLogic.Cluster;
 
 namespace PortUsageAnalyzer_CUC
 {

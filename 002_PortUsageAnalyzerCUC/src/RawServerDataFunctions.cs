@@ -4,10 +4,8 @@ using System.Data.OleDb;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
-using Calranex.UnityConnection.ConnectionDatabase;
 using Calranex.Utility;
 using Calranex.Unity.Connection;
-using Calranex.BusinessLogic.Cluster;
 using System.Data.SQLite;
 
 namespace PortUsageAnalyzer_CUC
