@@ -476,9 +476,9 @@ namespace PortUsageAnalyzer_CUC
 			//show call info
 			DataRow[] drCalltype = DtPortActivityData.Select("calltype=1");
             labelInboundCalls.Text = "Inbound Calls : " + drCalltype.Length;
-            drCalltype = DtPortActivityData.Select("calltype=3");
-            labelMWIDialouts.Text = "MWI Dialouts : " + drCalltype.Length;
             drCalltype = DtPortActivityData.Select("calltype=4");
+            labelMWIDialouts.Text = "MWI Dialouts : " + drCalltype.Length;
+            drCalltype = DtPortActivityData.Select("calltype=3");
             labelNotificationDialouts.Text = "Notification Dialouts : " + drCalltype.Length;
             drCalltype = DtPortActivityData.Select("calltype=5");
             labelTRAPDialouts.Text = "TRAP Dialouts : " + drCalltype.Length;
@@ -1264,7 +1264,7 @@ namespace PortUsageAnalyzer_CUC
                 //convert into local time
                 string lEndMinute = ((Convert.ToInt16(Convert.ToDateTime(oRow["HangupTime"].ToString()).ToLocalTime().Hour) * 60) + Convert.ToInt16(Convert.ToDateTime(oRow["HangupTime"].ToString()).ToLocalTime().Minute)).ToString();
 
-                string lseconds = (Convert.ToDateTime(oRow["HangupTime"].ToString()).Subtract(Convert.ToDateTime(oRow["createddatetime"].ToString()))).Seconds.ToString();
+                string lseconds = ((int)Convert.ToDateTime(oRow["HangupTime"].ToString()).Subtract(Convert.ToDateTime(oRow["createddatetime"].ToString())).TotalSeconds).ToString();
                 int linesInUse = Convert.ToInt32(oRow["portsinuse"]);
                 int linesAvailableTotakecalls = Convert.ToInt32(oRow["portsavailabletotakecalls"]);
 
