@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace PortUsageAnalyzer.Tests
+{
+    /// <summary>
+    /// Runs test code on one UI thread with a message loop, where a timer answers every message
+    /// box (and About box) with No, keeping its text in Messages, so no test waits on a modal dialog.
+    /// </summary>
+    internal static class Ui
+    {
+        private static Control _marshal;
+        internal static readonly List<string> Messages = new List<string>();
+
+        private static void Start()
+        {
+            if (_marshal != null) return;
+            var ready = new ManualResetEvent(false);
+            Control marshal = null;
+            var thread = new Thread(() =>
+            {
+                marshal = new Control();
+                var handle = marshal.Handle;
+                var timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) => AnswerDialogs();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            _marshal = marshal;
+        }
+
+        private static void AnswerDialogs()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                var type = form.GetType();
+                if (type.Name != "MessageBoxForm" && type.Name != "AboutBox") continue;
+                var text = type.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                lock (Messages) Messages.Add(text == null ? form.Text : (string)text.GetValue(form));
+                form.DialogResult = DialogResult.No;
+            }
+        }
+
+        internal static void Run(Action action)
+        {
+            Exception failure = null;
+            lock (Messages) Start();
+            _marshal.Invoke((MethodInvoker)(() =>
+            {
+                try { action(); }
+                catch (Exception ex) { failure = ex; }
+            }));
+            if (failure != null) throw new Exception("failed on the UI thread", failure);
+        }
+
+        internal static string[] TakeMessages()
+        {
+            lock (Messages)
+            {
+                var all = Messages.ToArray();
+                Messages.Clear();
+                return all;
+            }
+        }
+
+        /// <summary>Calls a private or internal method of the program's own code.</summary>
+        internal static object Call(object target, string method, params object[] args)
+        {
+            var info = target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            try { return info.Invoke(target, args); }
+            catch (TargetInvocationException ex) { throw ex.InnerException; }
+        }
+
+        internal static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+    }
+
+    /// <summary>
+    /// Stand-in servers for the Informix stand-in: one folder per host under a temporary root that
+    /// INFORMIX_STANDIN_ROOT names, each database made from the scripts in stubs/standin-server.
+    /// </summary>
+    internal static class StandIn
+    {
+        internal static readonly string Root = Path.Combine(Path.GetTempPath(), "pua-standin-" + Guid.NewGuid().ToString("N"));
+
+        static StandIn()
+        {
+            Directory.CreateDirectory(Root);
+            Environment.SetEnvironmentVariable("INFORMIX_STANDIN_ROOT", Root);
+        }
+
+        /// <summary>Makes an empty server named host, replacing one of the same name.</summary>
+        internal static void Server(string host)
+        {
+            var folder = Path.Combine(Root, host);
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            Directory.CreateDirectory(folder);
+            foreach (var database in new[] { "CUCXNDB", "UNITYRPTDB" })
+            {
+                var script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin-server", database + ".sql"));
+                Execute(host, database, script);
+            }
+        }
+
+        internal static void Execute(string host, string database, string sql, params object[] values)
+        {
+            using (var connection = new SQLiteConnection("Data Source=" + Path.Combine(Root, host, database + ".db")))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand(sql, connection))
+                {
+                    foreach (var value in values) command.Parameters.Add(new SQLiteParameter { Value = value });
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+    }
+}
