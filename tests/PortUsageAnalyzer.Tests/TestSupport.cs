@@ -6,6 +6,8 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Calranex.Unity.Connection;
+using PortUsageAnalyzer_CUC;
 
 namespace PortUsageAnalyzer.Tests
 {
@@ -89,6 +91,44 @@ namespace PortUsageAnalyzer.Tests
     }
 
     /// <summary>
+    /// Puts the program's shared state back as at its start, so each test opens its own windows.
+    /// </summary>
+    internal static class App
+    {
+        internal static void Reset()
+        {
+            foreach (var type in new[] { typeof(Page1_MainForm), typeof(FormChart), typeof(FormSummary) })
+            {
+                type.GetField("_defaultInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            }
+            GlobalItems.IsLoadDataFromBackup = false;
+            GlobalItems.CurrentConnectionServer = new ConnectionServer();
+            GlobalItems.PubdbConnection = null;
+            GlobalItems.SubdbConnection = null;
+            GlobalItems.LPortIdNameCollection = null;
+        }
+
+        /// <summary>Signs in through the sign-in window; returns the main window it opens.</summary>
+        internal static Page1_MainForm SignIn(string server)
+        {
+            Reset();
+            var login = new RemoteLoginForm();
+            login.textBoxServerName.Text = server;
+            login.textBoxLoginName.Text = "admin";
+            login.textBoxPassword.Text = "secret";
+            Ui.Call(login, "ButtonSignIn_Click", null, EventArgs.Empty);
+            return Page1_MainForm.Default;
+        }
+
+        /// <summary>Loads the whole of one day for the chosen port group, as the Load button does.</summary>
+        internal static void Load(Page1_MainForm main, DateTime day)
+        {
+            Ui.Field<DateTimePicker>(main, "datePicker").Value = day;
+            Ui.Call(main, "ButtonLoad_Click", null, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
     /// Stand-in servers for the Informix stand-in: one folder per host under a temporary root that
     /// INFORMIX_STANDIN_ROOT names, each database made from the scripts in stubs/standin-server.
     /// </summary>
@@ -113,6 +153,33 @@ namespace PortUsageAnalyzer.Tests
                 var script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin-server", database + ".sql"));
                 Execute(host, database, script);
             }
+        }
+
+        /// <summary>
+        /// Makes the hosts one cluster, members in the order given: each server gets a version, a
+        /// primary location, the port group "Group A" with the ports "Port 1" and "Port 2", and a
+        /// vw_vmsserver row for every member.
+        /// </summary>
+        internal static void Cluster(params string[] hosts)
+        {
+            foreach (var host in hosts)
+            {
+                Server(host);
+                Execute(host, "CUCXNDB", "INSERT INTO vw_version VALUES ('12.5.1.10000-1'); INSERT INTO vw_location VALUES ('loc-1', 1);" +
+                    " INSERT INTO vw_mediaportgroup VALUES ('pg-1', 'Group A');" +
+                    " INSERT INTO vw_mediaport VALUES ('p-1', 'Port 1', 'Group A', 'pg-1'), ('p-2', 'Port 2', 'Group A', 'pg-1');");
+                for (int member = 0; member < hosts.Length; member++)
+                {
+                    Execute(host, "CUCXNDB", "INSERT INTO vw_vmsserver VALUES (?, ?, 1, ?, ?)", "vms-" + member, member, hosts[member], hosts[member] == "localhost" ? "127.0.0.1" : hosts[member]);
+                }
+            }
+        }
+
+        /// <summary>Adds one call on a port: its start row and its hang-up row (call type 0).</summary>
+        internal static void Call(string host, string callGuid, int callType, string port, string start, string hangUp)
+        {
+            Execute(host, "UNITYRPTDB", "INSERT INTO vw_portactivity VALUES (?, ?, ?, '', ?, 1, 1), (?, 0, ?, '', ?, 2, 0)",
+                callGuid, callType, start, port, callGuid, hangUp, port);
         }
 
         internal static void Execute(string host, string database, string sql, params object[] values)
