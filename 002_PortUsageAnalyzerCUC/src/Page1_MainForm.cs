@@ -759,9 +759,10 @@ namespace PortUsageAnalyzer_CUC
             //connect to publisher
             if (GlobalItems.PubdbConnection == null)
                 GlobalItems.PubdbConnection = new RawServerDataFunctions();
+            GlobalItems.PubdbConnection.CloseDatabase();
 
-            // The connection object is created once and reused. ButtonPrevious_Click sets it to
-            // null, so the next files get a new one.
+            // The connection object is created once and reused; it is closed first, so it opens
+            // the file chosen now even after an earlier file was refused.
             if (!GlobalItems.PubdbConnection.ConnectToSqliteDb(textBoxSqlite1.Text.Trim()))
             {
                 Logger.Log("(error) while connecting to SQLite report database " + textBoxSqlite1.Text, true, true, false, false, true, false, false);
@@ -795,6 +796,7 @@ namespace PortUsageAnalyzer_CUC
                 }
                 if (GlobalItems.SubdbConnection == null)
                     GlobalItems.SubdbConnection = new RawServerDataFunctions();
+                GlobalItems.SubdbConnection.CloseDatabase();
 
                 if (!GlobalItems.SubdbConnection.ConnectToSqliteDb(textBoxSqlite2.Text.Trim()))
                 {
@@ -1366,6 +1368,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     Logger.Log("(error) null cluster returned in GenerateReport", true, true,
                                               false, false, false, false, false);
+                    CloseSplashOnMainThread();
                     return;
                 }
 
