@@ -1791,16 +1791,14 @@ namespace PortUsageAnalyzer_CUC
                                 break;
                         }
 
+                        // Only the minute's last record inserts the row, so it holds the minute's full totals.
+                        if (sdr != dr[dr.Length - 1]) continue;
+
                         // Insert into the CALLTRAFFIC TABLE
                         //Inserting call traffic data
 
                         try
                         {
-                            // This insert sits inside the foreach, so it runs once per record with
-                            // the counts reached so far. Take a minute with two inbound calls and
-                            // then one MWI dialout. It gets three CallTraffic rows with the same
-                            // MINUTE: (1,0,0,0), (2,0,0,0) and (2,1,0,0). Only the last row holds
-                            // that minute's full totals.
                             res = SettingsSqliteDatabaseFunctions.ExecuteNonQuery(sql,
                                 i.ToString(), countInboundCalls.ToString(), countMWI.ToString(),
                                 countNotification.ToString(), countTRAP.ToString());

@@ -331,10 +331,10 @@ namespace PortUsageAnalyzer_CUC
                 int notificationDialouts = 0;
                 int inboundCalls = 0;
                 int trapDialouts = 0;
-                // Hour i+1 takes every row whose Minute lies from i*60+1 to i*60+61 inclusive. For
-                // example, i=0 selects minutes 1 to 61 and i=23 selects 1381 to 1441.
-                int startMinute = i * 60 + 1;
-                DataRow[] rowsSelected = dtCallTraffic.Select("Minute >='" + startMinute.ToString().Trim() + "' AND Minute <='" + (startMinute + 60).ToString().Trim() + "'");
+                // Hour i+1 takes every row whose Minute lies from i*60 to i*60+59 inclusive. For
+                // example, i=0 selects minutes 0 to 59 and i=23 selects 1380 to 1439.
+                int startMinute = i * 60;
+                DataRow[] rowsSelected = dtCallTraffic.Select("Minute >='" + startMinute.ToString().Trim() + "' AND Minute <='" + (startMinute + 59).ToString().Trim() + "'");
                 if (rowsSelected.Length > 0)
                 {
                     foreach (DataRow drHourData in rowsSelected)
@@ -412,8 +412,8 @@ namespace PortUsageAnalyzer_CUC
                 // current one.
                 int minLinesAvailableToTakeCalls = 1000;
                 int maxLinesInUse = 0;
-                int startMinute = i * 60 + 1;
-                DataRow[] rowsSelected = dtPortActivity.Select("Minute >='" + startMinute.ToString().Trim() + "' AND Minute <='" + (startMinute + 60).ToString().Trim() + "'");
+                int startMinute = i * 60;
+                DataRow[] rowsSelected = dtPortActivity.Select("Minute >='" + startMinute.ToString().Trim() + "' AND Minute <='" + (startMinute + 59).ToString().Trim() + "'");
                 if (rowsSelected.Length > 0)
                 {
                     foreach (DataRow drHourData in rowsSelected)
@@ -451,10 +451,10 @@ namespace PortUsageAnalyzer_CUC
         }
         private void UpdateGripForCallDistribution()
         {
-            // This is called from the worker task, where InvokeRequired is true, so the grid is
-            // changed on the UI thread. When called on the UI thread this method does nothing.
-            if (InvokeRequired)
-                Invoke(new MethodInvoker(delegate
+            // This is called from the worker task, so the grid is changed on the UI thread through
+            // BeginInvoke (under Mono InvokeRequired is false there while the form loads).
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate
                    {
                        // Clearing DataSource first makes the grid rebind and regenerate its
                        // columns from the new table. The header lookups below depend on those
@@ -478,8 +478,8 @@ namespace PortUsageAnalyzer_CUC
         }
         private void UpdateGripForPortTimeUsage()
         {
-            if (InvokeRequired)
-                Invoke(new MethodInvoker(delegate
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate
                    {
                        if (GridSummary.DataSource != null)
                        {
@@ -500,8 +500,8 @@ namespace PortUsageAnalyzer_CUC
         }
         private void UpdateGripForCallTraffic()
         {
-            if (InvokeRequired)
-                Invoke(new MethodInvoker(delegate
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate
                    {
                        if (GridSummary.DataSource != null)
                        {
@@ -521,8 +521,8 @@ namespace PortUsageAnalyzer_CUC
         }
         private void UpdateGripForPortActivity()
         {
-            if (InvokeRequired)
-                Invoke(new MethodInvoker(delegate
+            if (IsHandleCreated)
+                BeginInvoke(new MethodInvoker(delegate
                    {
                        if (GridSummary.DataSource != null)
                        {
