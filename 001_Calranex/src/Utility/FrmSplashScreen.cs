@@ -27,7 +27,7 @@ namespace Calranex.Utility
         {
             _splashLabel.Dock = DockStyle.Fill;
             _splashLabel.TextAlign = ContentAlignment.MiddleCenter;
-            _splashLabel.Font = new Font(FontFamily.GenericSansSerif, 12F, FontStyle.Bold);
+            _splashLabel.Font = new Font("Microsoft Sans Serif", 12F, FontStyle.Bold);
             _splashLabel.Text = "Please wait...";
             Controls.Add(_splashLabel);
 
