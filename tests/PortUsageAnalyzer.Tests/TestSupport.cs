@@ -40,6 +40,16 @@ namespace PortUsageAnalyzer.Tests
             thread.Start();
             ready.WaitOne();
             _marshal = marshal;
+            // At the end of the run the windows are disposed on the UI thread, which then only waits
+            // for messages, so no drawing is cut off while libgdiplus objects are finalized.
+            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+            {
+                var closed = marshal.BeginInvoke((MethodInvoker)(() =>
+                {
+                    foreach (var form in Application.OpenForms.Cast<Form>().ToArray()) form.Dispose();
+                }));
+                closed.AsyncWaitHandle.WaitOne(10000);
+            };
         }
 
         private static void AnswerDialogs()
