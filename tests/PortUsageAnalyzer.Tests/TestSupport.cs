@@ -4,6 +4,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Calranex.Unity.Connection;
@@ -19,6 +20,9 @@ namespace PortUsageAnalyzer.Tests
     {
         private static Control _marshal;
         internal static readonly List<string> Messages = new List<string>();
+
+        [DllImport("libc")]
+        private static extern void _exit(int status);
 
         private static void Start()
         {
@@ -40,8 +44,9 @@ namespace PortUsageAnalyzer.Tests
             thread.Start();
             ready.WaitOne();
             _marshal = marshal;
-            // At the end of the run the windows are disposed on the UI thread, which then only waits
-            // for messages, so no drawing is cut off while libgdiplus objects are finalized.
+            // At the end of the run the windows are disposed on the UI thread, then the process ends
+            // with the runner's exit code: Mono's own shutdown, which finalizes libgdiplus objects
+            // while the UI thread is torn down, can abort after all tests have passed.
             AppDomain.CurrentDomain.ProcessExit += (s, e) =>
             {
                 var closed = marshal.BeginInvoke((MethodInvoker)(() =>
@@ -49,6 +54,8 @@ namespace PortUsageAnalyzer.Tests
                     foreach (var form in Application.OpenForms.Cast<Form>().ToArray()) form.Dispose();
                 }));
                 closed.AsyncWaitHandle.WaitOne(10000);
+                Console.Out.Flush();
+                _exit(Environment.ExitCode);
             };
         }
 
