@@ -277,8 +277,10 @@ namespace PortUsageAnalyzer.Tests
                 Assert.False(result.Successful || !result.ErrorDetails.Contains("Nope"));
                 Assert.Equal("SELECT Nope FROM vw_role WHERE ObjectId=?" + Environment.NewLine + "Parameters:" + Environment.NewLine + "     = r-1" + Environment.NewLine, result.SqlQuery);
                 DataTable table;
-                result = db.FillDataTableBlocking("SELECT Nope FROM vw_role", out table);
-                Assert.Equal(new object[] { false, true, true }, new object[] { result.Successful, result.ErrorDetails.Contains("Nope"), result.SqlQuery.StartsWith("SELECT Nope FROM vw_role") });
+                // The failing query is reported with its own values, not those of the reader call above.
+                result = db.FillDataTableBlocking("SELECT Nope FROM vw_role WHERE ObjectId=?", out table, false, "r-2");
+                Assert.Equal(new object[] { false, true, "SELECT Nope FROM vw_role WHERE ObjectId=?" + Environment.NewLine + "Parameters:" + Environment.NewLine + "     = r-2" + Environment.NewLine },
+                    new object[] { result.Successful, result.ErrorDetails.Contains("Nope"), result.SqlQuery });
                 DataSet set;
                 Assert.Equal("No data returned on a query that required results", db.FillDataReader("SELECT * FROM vw_role", out reader, true).ErrorDetails);
                 reader.Close();

@@ -1309,6 +1309,7 @@ namespace Calranex.Unity.Connection
                 {
                     Logger.Log("(error) Could not get lock to db access in CallStoredProc");
                     tempResult.ErrorDetails = "Could not get lock for db access";
+                    tempResult.Successful = false;
                     return tempResult;
                 }
                 _lockCountProc++;
@@ -1529,6 +1530,7 @@ namespace Calranex.Unity.Connection
                 {
                     Logger.Log("(error) Could not get lock to db access in CallStoredProc");
                     tempResult.ErrorDetails = "Could not get lock for db access";
+                    tempResult.Successful = false;
                     return tempResult;
                 }
                 _lockCountProc++;
@@ -2439,6 +2441,7 @@ namespace Calranex.Unity.Connection
             {
                 Logger.Log("(error) Could not get lock for DB access in FillDataReader");
                 result.ErrorDetails = "Timed out waiting for DB lock to free";
+                result.Successful = false;
                 return result;
             }
             _lockCountCommand++;
@@ -2560,7 +2563,7 @@ namespace Calranex.Unity.Connection
                     {
                         result.ErrorDetails = ex.Message;
                         result.Successful = false;
-                        result.SqlQuery = GetFullSQLQueryWithParams(pQueryString, _command);
+                        result.SqlQuery = GetFullSQLQueryWithParams(pQueryString, tempSelectCommand);
                         Logger.Log("(error) in FillDataSetBlocking on ConnectionOBECDatabaseFunctions:" + ex.Message);
                         return result;
                     }
@@ -2605,6 +2608,7 @@ namespace Calranex.Unity.Connection
             {
                 Logger.Log("(error) Could not get lock for database access in FillDataTableBlocking");
                 result.ErrorDetails = "Timed out waiting for DB lock to free";
+                result.Successful = false;
                 return result;
             }
             _lockCountCommand++;
@@ -2637,7 +2641,7 @@ namespace Calranex.Unity.Connection
                     {
                         result.ErrorDetails = ex.Message;
                         result.Successful = false;
-                        result.SqlQuery = GetFullSQLQueryWithParams(pQueryString, _command);
+                        result.SqlQuery = GetFullSQLQueryWithParams(pQueryString, tempSelectCommand);
                         Logger.Log("(error) in FillDataSetBlocking on ConnectionOBECDatabaseFunctions:" + ex.Message);
                         return result;
                     }
