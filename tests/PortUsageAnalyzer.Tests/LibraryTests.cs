@@ -82,6 +82,15 @@ namespace PortUsageAnalyzer.Tests
                     DataSet set;
                     Assert.True(server.DatabaseFunctions.FillDataSetBackground("SELECT RoleName FROM vw_role WHERE ObjectId='r-2'", out set).Successful);
                     Assert.Equal("Two", set.Tables[0].Rows[0][0]);
+
+                    // A failed sorted fill leaves the caller's earlier data set, the next fill and Dispose working.
+                    DataSet sorted;
+                    Assert.False(server.DatabaseFunctions.FillDataSetSortedColumnNamesBackground("vw_none", "-1", out sorted));
+                    string tableId = server.DatabaseFunctions.GetSingleValueFromQuery("SELECT TabId FROM systables WHERE TabName=?", false, "", "vw_role");
+                    Assert.True(server.DatabaseFunctions.FillDataSetSortedColumnNamesBackground("vw_role", tableId, out sorted));
+                    Assert.Equal(2, sorted.Tables[0].Rows.Count);
+                    Assert.Equal("Two", set.Tables[0].Rows[0][0]);
+                    Assert.False(server.DatabaseFunctions.FillDataSetSortedColumnNamesBackground("vw_none", "-1", out sorted));
                 }
             });
         }
@@ -309,6 +318,7 @@ namespace PortUsageAnalyzer.Tests
 
             Assert.Equal(new[] { "callhandlerobjectid", "greetingtype" }, Db.GetUniqueColumnForTable("VW_Greeting"));
             Assert.Equal(new[] { "objectid" }, Db.GetUniqueColumnForTable("vw_user"));
+            Assert.Equal(new[] { "LanguageCode", "LanguageType" }, Db.GetUniqueColumnForTable("vw_installedlanguage"));
             Assert.Empty(Db.GetUniqueColumnForTable("vw_directorystatus"));
             Assert.Empty(Db.GetUniqueColumnForTable(""));
 

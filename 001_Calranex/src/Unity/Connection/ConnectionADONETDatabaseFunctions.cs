@@ -124,7 +124,7 @@ namespace Calranex.Unity.Connection
         {
             if (disposing)
             {
-                _backgroundDataSet.Dispose();
+                _backgroundDataSet?.Dispose();
                 _iFxConnection.Dispose();
                 _splashScreen.Dispose();
                 _command.Dispose();
@@ -530,7 +530,7 @@ namespace Calranex.Unity.Connection
                     tempList.Add("GuestID");
                     break;
                 case "tbl_installedlanguage":
-                case "vw+installedlanguage":
+                case "vw_installedlanguage":
                     tempList.Add("LanguageCode");
                     tempList.Add("LanguageType");
                     break;
@@ -2706,7 +2706,7 @@ namespace Calranex.Unity.Connection
         public bool FillDataSetSortedColumnNamesBackground(string pTableName, string pTableId, out DataSet pDataSet)
         {
             pDataSet = new DataSet();
-            _backgroundDataSet.Clear();
+            _backgroundDataSet = null;
             CancellationTokenSource token = new CancellationTokenSource();
             try
             {
