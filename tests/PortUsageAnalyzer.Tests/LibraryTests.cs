@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -40,6 +41,9 @@ namespace PortUsageAnalyzer.Tests
                 Assert.Equal("none", db.GetSingleValueFromQuery("SELECT Value FROM vw_configuration WHERE FullName=?", true, "none", "A.Three"));
                 Assert.Equal(2, db.GetCount("SELECT COUNT(*) FROM vw_configuration"));
                 Assert.True(db.ExecuteQuery("DELETE FROM vw_configuration WHERE FullName=?", "A.One"));
+                // ExecuteQuery leaves no open reader that keeps another connection from writing.
+                Assert.True(db.ExecuteQuery("SELECT FullName FROM vw_configuration"));
+                StandIn.Execute(Host, "CUCXNDB", "INSERT INTO vw_configuration VALUES ('A.Three', '3'); DELETE FROM vw_configuration WHERE FullName='A.Three'");
                 Assert.Equal(1, db.GetCount("SELECT COUNT(*) FROM vw_configuration WHERE FullName LIKE ?", "A.%"));
                 db.SetLockMode();
                 Assert.Equal("40000", db.GetSingleValueFromQuery("PRAGMA busy_timeout"));
@@ -91,6 +95,23 @@ namespace PortUsageAnalyzer.Tests
                     Assert.Equal(2, sorted.Tables[0].Rows.Count);
                     Assert.Equal("Two", set.Tables[0].Rows[0][0]);
                     Assert.False(server.DatabaseFunctions.FillDataSetSortedColumnNamesBackground("vw_none", "-1", out sorted));
+
+                    // A fill that the user cancels while the database is locked gives no data and a failed result.
+                    DbFetchResult cancelled;
+                    using (var locker = new SQLiteConnection("Data Source=" + Path.Combine(StandIn.Root, Host, "CUCXNDB.db")))
+                    using (var cancel = new System.Windows.Forms.Timer { Interval = 300 })
+                    {
+                        locker.Open();
+                        new SQLiteCommand("BEGIN EXCLUSIVE", locker).ExecuteNonQuery();
+                        cancel.Tick += (s, e) =>
+                        {
+                            foreach (Form splash in Application.OpenForms.OfType<FrmSplashScreen>().ToArray()) splash.Close();
+                        };
+                        cancel.Start();
+                        cancelled = server.DatabaseFunctions.FillDataSetBackground("SELECT RoleName FROM vw_role", out set);
+                    }
+                    Ui.Field<Task>(server.DatabaseFunctions, "_backgroundTask").Wait();
+                    Assert.Equal(new object[] { false, null }, new object[] { cancelled.Successful, set });
                 }
             });
         }
@@ -247,6 +268,9 @@ namespace PortUsageAnalyzer.Tests
                 string value;
                 Assert.True(db.ExecuteProc(out value).Successful);
                 Assert.Equal("O'Brien|5|1|2024-01-02 03:04:05|admin", value);
+                // A named return column that the procedure does not give fails the call.
+                Assert.True(db.StartNewCommand("csp_Test"));
+                Assert.False(db.ExecuteProc(out value, "NoSuchColumn").Successful);
 
                 Assert.True(db.StartNewCommand("csp_AddRole", false));
                 db.AddCommandParam("pId", IfxType.VarChar, "r-1");

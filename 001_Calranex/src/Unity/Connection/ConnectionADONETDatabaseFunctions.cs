@@ -125,7 +125,7 @@ namespace Calranex.Unity.Connection
             if (disposing)
             {
                 _backgroundDataSet?.Dispose();
-                _iFxConnection.Dispose();
+                _iFxConnection?.Dispose();
                 _splashScreen.Dispose();
                 _command.Dispose();
             }
@@ -590,7 +590,7 @@ namespace Calranex.Unity.Connection
                     tempList.Add("ScheduleSetObjectID");
                     break;
 
-                case "tbl_schmainformation":
+                case "tbl_schemainformation":
                 case "vw_schemainformation":
                     tempList.Add("product");
                     break;
@@ -1052,7 +1052,7 @@ namespace Calranex.Unity.Connection
                 string strValue;
                 bool tempBool;
                 DateTime tempDate;
-                int tempInt;
+                long tempInt;
                 switch (pIfxType)
                 {
                     case IfxType.NVarChar:
@@ -1077,7 +1077,7 @@ namespace Calranex.Unity.Connection
                     case IfxType.SmallInt:
                     case IfxType.Integer:
                     case IfxType.BigInt:
-                        if (!int.TryParse(pValue.Trim(), out tempInt))
+                        if (!long.TryParse(pValue.Trim(), out tempInt))
                         {
                             if (Debugger.IsAttached)
                             {
@@ -1410,8 +1410,13 @@ namespace Calranex.Unity.Connection
 
                     dataReader.Close();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    tempResult.Successful = false;
+                    tempResult.ErrorDetails = "(error) in CallStoredProc fetching return value from stored procedure: " + ex.Message;
+                    tempResult.SqlQuery = GetFullSQLQueryWithParams(pExecuteString, _command);
+                    Logger.Log(tempResult.ErrorDetails);
+                    dataReader?.Close();
                 }
                 finally
                 {
@@ -1903,7 +1908,7 @@ namespace Calranex.Unity.Connection
             }
             try
             {
-                _command.ExecuteReader();
+                _command.ExecuteReader().Close();
             }
             catch (Exception ex)
             {
@@ -2690,6 +2695,9 @@ namespace Calranex.Unity.Connection
 
                         }
                     }
+
+                    pDataTable = null;
+                    return new DbFetchResult { ErrorDetails = "Cancelled before the query finished" };
                 }
             } finally
             {
@@ -2843,6 +2851,9 @@ namespace Calranex.Unity.Connection
 
                         }
                     }
+
+                    pDataSet = null;
+                    return new DbFetchResult { ErrorDetails = "Cancelled before the query finished" };
                 }
             }
             finally
@@ -2970,7 +2981,7 @@ namespace Calranex.Unity.Connection
                     break;
                 case ObjectsTypesWithExtensions.Location:
                     tempPrefix = "[Location] ";
-                    tempQuery = "SELECT DisplayName, DTMFAccessId FROM vw_Contact WHERE ObjectId=?";
+                    tempQuery = "SELECT DisplayName, DTMFAccessId FROM vw_Location WHERE ObjectId=?";
                     break;
                 default:
                     Logger.Log("(error) invalid object type passed to GetObjectDescription:" + pObjectType);
