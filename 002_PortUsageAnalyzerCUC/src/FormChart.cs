@@ -256,8 +256,7 @@ namespace PortUsageAnalyzer_CUC
             Settings.Default.JpegFileLoation = directoryName;
             Settings.Default.Save();
 
-            // Write errors are only logged. The user gets no message, and the completion line is
-            // still logged.
+            // A write error is shown to the user and ends the process without the completion line.
             try
             {
                 switch (reportName)
@@ -291,7 +290,8 @@ namespace PortUsageAnalyzer_CUC
             }
             catch (Exception exception)
             {
-                Logger.Log("(error) while saivng chart as a JPEG image. Error: " + exception.Message, true, true, false, false, false, false, false);
+                Logger.Log("(error) while saivng chart as a JPEG image. Error: " + exception.Message, true, true, false, false, true, false, false);
+                return;
             }
             Logger.Log("    *** Complete process for storing chart as a JPEG image.***", true, true, false, false, false, false, false);
         }
@@ -465,10 +465,10 @@ namespace PortUsageAnalyzer_CUC
 
         private void ExitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Exit hides rather than closes, so FormClosed does not fire. The reference is cleared
-            // here instead, so Default builds a fresh form next time.
+            // Exit closes and so disposes the form. The reference is cleared here as well, so
+            // Default builds a fresh form next time.
             _defaultInstance = null;
-            Hide();
+            Close();
         }
 
         //Show the About form when the user click on the About button
@@ -551,6 +551,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while getting count from PortAvailability table in ChartingPortAvailablity on FormChart.cs. " +
                     "Error: " + sqLite_exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -576,6 +577,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     Logger.Log("(error) while generating port data in ChattingPortAvailability on FormChart.cs.",
                               true, true, false, false, true, false, false);
+                    EnableAllControls();
                     return;
                 }
 
@@ -593,6 +595,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while reading port availability data from PortAvailabilty table in ChartingPortAvailablity on FormChart.cs. " +
                     "Error: " + exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -605,6 +608,7 @@ namespace PortUsageAnalyzer_CUC
                     true, true, false, false, true, false, false);
                 Logger.Log($"[debug] Reading port availability data from PortAvailability table in ChartingPortAvailablity on Chart page. Query={res.SQLQuery}\n" +
                     $"Error={res.ErrorDetails}", true, true, false, true, false, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -613,6 +617,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) no data found under PortAvailability table in ChartingPortAvailablity on FormChart.cs.",
                     true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -964,6 +969,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while getting count from CallDistribution table in ChartingCallDistribution on FormChart.cs. " +
                     "Error: " + sqLite_exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -980,6 +986,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     Logger.Log("(error) while generating call distribution data in ChartingCallDistribution on Chart page.",
                         true, true, false, false, true, false, false);
+                    EnableAllControls();
                     return;
                 }
 
@@ -997,6 +1004,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while reading call distribution data from CallDistribution table  " +
                     "in ChartingCallDistribution on Chart page. Error: " + exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -1006,12 +1014,14 @@ namespace PortUsageAnalyzer_CUC
                      true, true, false, false, true, false, false);
                 Logger.Log($"[debug] Reading call distribution data in ChartingCallDistribution on Chart page. Query={res.SQLQuery}\n" +
                     $"Error={res.ErrorDetails}", true, true, false, true, false, false, false);
+                EnableAllControls();
                 return;
             }
 
             if (dt.Rows.Count == 0)
             {
                 Logger.Log("(error) no call distribution data found under CallDistribution table.", true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -1076,8 +1086,8 @@ namespace PortUsageAnalyzer_CUC
 
             //Starting the X axis from 1
             chartCallDistribution.ChartAreas[0].AxisX.Minimum = 1;
-            // The maximum is the number of rows read back, which is one per port that had records.
-            chartCallDistribution.ChartAreas[0].AxisX.Maximum = dt.Rows.Count;
+            // The maximum is the highest port position read back; ports without records have no row.
+            chartCallDistribution.ChartAreas[0].AxisX.Maximum = Convert.ToDouble(dt.Compute("MAX(Port)", ""));
 
             chartCallDistribution.DataBind();
 
@@ -1259,6 +1269,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while getting count from PortTimeUsage table in ChartingPortTimeUsage on FormChart.cs. " +
                     "Error: " + sqLite_exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
             
@@ -1276,6 +1287,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     Logger.Log("(error) while generating port time usage data in ChartingPortTimeUsage on Chart page.",
                               true, true, false, false, true, false, false);
+                    EnableAllControls();
                     return;
                 }
             }
@@ -1292,6 +1304,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while reading port time usage data from PortTimeUsage table" +
                     " in ChartingPortTimeUsage on Chart. Error: " + exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -1302,12 +1315,14 @@ namespace PortUsageAnalyzer_CUC
                 Logger.Log($"[debug] Reading port time usage data from PortTimeUsage table" +
                     $" in ChartingPortTimeUsage on Chart. Query={res.SQLQuery}\nError={res.ErrorDetails}",
                     true, true, false, true, false, false, false);
+                EnableAllControls();
                 return;
             }
 
             if (dt.Rows.Count == 0)
             {
                 Logger.Log("(error) no port time usage data found under PortTimeUsage table.", true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -1368,8 +1383,8 @@ namespace PortUsageAnalyzer_CUC
 
             //Starting the X axis from 1
             chartPortTimeUsage.ChartAreas[0].AxisX.Minimum = 1;
-            // The maximum is the number of rows read back, which is one per port that had records.
-            chartPortTimeUsage.ChartAreas[0].AxisX.Maximum = dt.Rows.Count;
+            // The maximum is the highest port position read back; ports without records have no row.
+            chartPortTimeUsage.ChartAreas[0].AxisX.Maximum = Convert.ToDouble(dt.Compute("MAX(Port)", ""));
 
             chartPortTimeUsage.DataBind();
 
@@ -1548,6 +1563,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while getting count from CallTraffic table in ChartingCallTraffic on FormChart.cs. " +
                     "Error: " + sqLite_exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -1564,6 +1580,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     Logger.Log("(error) while generating call traffic data in ChartingCallTraffic on Chart page.",
                         true, true, false, false, true, false, false);
+                    EnableAllControls();
                     return;
                 }
             }
@@ -1581,6 +1598,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 Logger.Log("(error) while reading call traffic data from CallTraffic table " +
                     "in ChartingCallTraffic on Chart. Error: " + exc.Message, true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 
@@ -1591,12 +1609,14 @@ namespace PortUsageAnalyzer_CUC
                 Logger.Log($"[debug] Reading call traffic data from CallTraffic table" +
                     $" in ChartingCallTraffic on Chart. Query={res.SQLQuery}\nError={res.ErrorDetails}",
                     true, true, false, true, false, false, false);
+                EnableAllControls();
                 return;
             }
 
             if (dt.Rows.Count == 0)
             {
                 Logger.Log("(error) no call traffic data found under CallTraffic table.", true, true, false, false, true, false, false);
+                EnableAllControls();
                 return;
             }
 

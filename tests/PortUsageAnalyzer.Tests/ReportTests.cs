@@ -33,9 +33,14 @@ namespace PortUsageAnalyzer.Tests
         /// <summary>Signs in to a server holding the calls, loads their day and runs the report of the tab.</summary>
         private static FormChart Report(string tab, params (int, string, string, string)[] extra)
         {
+            return ReportOn(tab, Calls.Concat(extra));
+        }
+
+        private static FormChart ReportOn(string tab, IEnumerable<(int, string, string, string)> calls)
+        {
             StandIn.Cluster(Host);
             var n = 0;
-            foreach (var call in Calls.Concat(extra))
+            foreach (var call in calls)
             {
                 StandIn.Call(Host, "call-" + ++n, call.Item1, call.Item2, "2024-03-05 " + call.Item3, "2024-03-05 " + call.Item4);
             }
@@ -128,6 +133,20 @@ namespace PortUsageAnalyzer.Tests
                 Assert.Equal(Enumerable.Range(0, 4).Select(i => i != hidden), chart.Series.Select(series => series.Enabled));
             });
             Assert.Empty(Ui.TakeMessages());
+        }
+
+        [Theory]
+        [InlineData("TPCallDistribution", "chartCallDistribution")]
+        [InlineData("TPPortTimeUse", "chartPortTimeUsage")]
+        public void PerPortReports_FirstPortWithoutCalls_LaterPortStaysOnTheAxis(string tab, string chartField)
+        {
+            var form = ReportOn(tab, new[] { (1, "Port 2", "10:10:00", "10:10:30") });
+            Ui.Run(() =>
+            {
+                var chart = Ui.Field<Chart>(form, chartField);
+                Assert.Equal("2", string.Join(" ", Ui.Field<List<object>>(chart.Series[0], "XValues")));
+                Assert.Equal(2, chart.ChartAreas[0].AxisX.Maximum);
+            });
         }
 
         [Fact]
@@ -258,6 +277,8 @@ namespace PortUsageAnalyzer.Tests
                 var chart = Ui.Field<Chart>(FormChart.Default, "chartPortAvailability");
                 Assert.Null(chart.DataSource);
                 Assert.Equal("||", Points(chart));
+                // The failed generation gives the controls back.
+                Assert.True(Ui.Field<CheckBox>(FormChart.Default, "checkBoxBusyPorts").Enabled);
             });
             Assert.Equal("", Table("Select * from PORTAVAILABILITY"));
             Assert.Equal(new[]
