@@ -200,10 +200,10 @@ namespace PortUsageAnalyzer_CUC
         }
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Hide does not raise FormClosed, so the reference is cleared here to make Default
+            // Close disposes the form; the reference is cleared here as well to make Default
             // create a new form next time.
             _defaultInstance = null;
-            Hide();
+            Close();
         }
         /// <summary>
         /// This runs on the worker thread. It loads the per-port counts from CallDistribution into
@@ -215,7 +215,7 @@ namespace PortUsageAnalyzer_CUC
             Logger.Log("[debug] Entering CallDistributionSummary on 'Summary' page.", true, true, false, true, false, false, false);
             // The item is disabled at the start and re-enabled only after a successful load, so
             // Save as CSV is offered only while the shown summary holds data.
-            saveAsCSVToolStripMenuItem.Enabled = false;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = false));
             if (pCallDistributionData == null)
                 pCallDistributionData = new DataTable();
             string SQLQuery = "Select PortName, InboundCalls, MWIDialouts, NotificationDialouts, TRAPDialouts from CallDistribution";
@@ -244,7 +244,7 @@ namespace PortUsageAnalyzer_CUC
                 return;
             }
             UpdateGripForCallDistribution();
-            saveAsCSVToolStripMenuItem.Enabled = true;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
         /// <summary>
@@ -254,7 +254,7 @@ namespace PortUsageAnalyzer_CUC
         /// </summary>
         private void PortTimeUsageSummary()
         {
-            saveAsCSVToolStripMenuItem.Enabled = false;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = false));
             Logger.Log("[debug] Entering PortTimeUsageSummary on 'Summary' page.", true, true, false, true, false, false, false);
             if (pPortActivityData == null)
                 pPortTimeUsageData = new DataTable();
@@ -284,7 +284,7 @@ namespace PortUsageAnalyzer_CUC
                 return;
             }
             UpdateGripForPortTimeUsage();
-            saveAsCSVToolStripMenuItem.Enabled = true;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
         /// <summary>
@@ -294,7 +294,7 @@ namespace PortUsageAnalyzer_CUC
         /// </summary>
         private void CallTrafficSummary()
         {
-            saveAsCSVToolStripMenuItem.Enabled = false;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = false));
             DataTable dtCallTraffic = new DataTable();
             Logger.Log("[debug] Entering CallTrafficSummary on 'Summary' page.", true, true, false, true, false, false, false);
             string SQLQuery = "Select Minute, InboundCalls, MWIDialouts, NotificationDialouts, TRAPDialouts from CallTraffic";
@@ -366,7 +366,7 @@ namespace PortUsageAnalyzer_CUC
                 }
             }
             UpdateGripForCallTraffic();
-            saveAsCSVToolStripMenuItem.Enabled = true;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
         /// <summary>
@@ -376,7 +376,7 @@ namespace PortUsageAnalyzer_CUC
         /// </summary>
         private void PortActivitySummary()
         {
-            saveAsCSVToolStripMenuItem.Enabled = false;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = false));
             DataTable dtPortActivity = new DataTable();
             Logger.Log("[debug] Entering PortActivitySummary on 'Summary' page.", true, true, false, true, false, false, false);
             string SQLQuery = "Select Minute, MinLinesAvailableToTakeCalls, MaxLinesInUse from PortAvailability";
@@ -446,7 +446,7 @@ namespace PortUsageAnalyzer_CUC
                 }
             }
             UpdateGripForPortActivity();
-            saveAsCSVToolStripMenuItem.Enabled = true;
+            BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
         private void UpdateGripForCallDistribution()
