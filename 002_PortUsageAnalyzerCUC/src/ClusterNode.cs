@@ -81,8 +81,8 @@ namespace PortUsageAnalyzer_CUC {
         #region Public Methods
 
         /// <summary>
-        /// Closes the main database connection before disposing the server object; the report
-        /// connection in ReportDb is not closed here.
+        /// Closes the main database connection before disposing the server object, then disposes
+        /// the report connections in ReportDb.
         /// </summary>
         public void Dispose() {
             Logger.Log("** Starting dispose of cluster node for server=" + ServerName, true, true);
@@ -91,6 +91,9 @@ namespace PortUsageAnalyzer_CUC {
                 ConnectionServer.CxnDbConnection.Close();
                 ConnectionServer.CxnDbConnection.Dispose();
                 ConnectionServer.Dispose();
+            }
+            foreach (ConnectionServer reportServer in ReportDb.Values) {
+                reportServer.Dispose();
             }
 
             Logger.Log("** Finished dispose of cluster node for server=" + ServerName, true, true);
@@ -169,6 +172,7 @@ namespace PortUsageAnalyzer_CUC {
             //change database from CUCXNDB to UNITYRPTDB 
             if (!reportServer.ChangeActiveDatabase("UNITYRPTDB")) {
                 Logger.Log("(error) while changing database to UNITYRPTDB in ConnectToReportDB on ClusterNode.cs. " + reportServer.DatabaseLastError, true, true);
+                reportServer.Dispose();
                 return false;
             }
 

@@ -323,7 +323,8 @@ namespace PortUsageAnalyzer_CUC
                     buttonRunReport.Enabled = false;
                     return;
                 }
-                if (dtdata.Rows.Count == 0)
+                // With two files an empty publisher file is checked together with the subscriber's below.
+                if (dtdata.Rows.Count == 0 && !RBDoubleDBFile.Checked)
                 {
                     Logger.Log("No port activity data found.", true, true, false, false, true, false, false);
                     //Enable all controls
@@ -384,6 +385,8 @@ namespace PortUsageAnalyzer_CUC
                     if (cn == null)
                     {
                         Logger.Log("(error) ClusterNodes returned null cluster object in ButtonLoad_Click method on Page1_MainForm.cs", true, true, false, false, false, false, false);
+                        EnableAllControls();
+                        buttonRunReport.Enabled = false;
                         return;
                     }
 
@@ -404,6 +407,8 @@ namespace PortUsageAnalyzer_CUC
                     if (cs == null)
                     {
                         Logger.Log("(error) null ReportDB returned in ButtonLoad_Click method on Page1_MainForm.cs", true, true, false, false, false, false, false);
+                        EnableAllControls();
+                        buttonRunReport.Enabled = false;
                         return;
                     }
 
@@ -1132,7 +1137,7 @@ namespace PortUsageAnalyzer_CUC
                 }
                 if (dtMediaPorts.Rows.Count == 0)
                 {
-                    MessageBox.Show("No media port group data found in report file: " + textBoxSqlite1.Text, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke((MethodInvoker)(() => MessageBox.Show("No media port group data found in report file: " + textBoxSqlite1.Text, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     CloseSplashOnMainThread();
                     return;
                 }
@@ -1158,7 +1163,7 @@ namespace PortUsageAnalyzer_CUC
                 }
                 if (dtServer.Rows.Count == 0)
                 {
-                    MessageBox.Show("Server data not found in report file: " + textBoxSqlite1.Text, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke((MethodInvoker)(() => MessageBox.Show("Server data not found in report file: " + textBoxSqlite1.Text, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     CloseSplashOnMainThread();
                     return;
                 }
@@ -1197,11 +1202,11 @@ namespace PortUsageAnalyzer_CUC
 
                 if (dtMediaPorts.Rows.Count == 0)
                 {
-                    MessageBox.Show(
+                    Invoke((MethodInvoker)(() => MessageBox.Show(
                         "No port configurated with media port group: " + strMediaPortGroup +
                         " on Connection server: " + GlobalItems.CurrentConnectionServer.DatabaseServerName +
                         ". Please try with another media port group.",
-                        "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     CloseSplashOnMainThread();
                     return;
                 }
@@ -1400,6 +1405,7 @@ namespace PortUsageAnalyzer_CUC
                 if (!raw.GetDataFromServer(cn, out dtMediaPortData, out dtMediaPortGrp, out dtServerData, out dtCallsData))
                 {
                     Logger.Log("(error) while fetching data from Connection server: " + cn.ConnectionServer.DatabaseServerName + ".", true, true, false, false, true, false, false);
+                    raw.CloseDatabase();
                     CloseSplashOnMainThread();
                     return;
                 }
@@ -1409,12 +1415,14 @@ namespace PortUsageAnalyzer_CUC
                 if (dtMediaPortGrp.Rows.Count == 0)
                 {
                     Logger.Log("(error) no media port group data found from Connection server: " + cn.ConnectionServer.DatabaseServerName, true, true, false, false, true, false, false);
+                    raw.CloseDatabase();
                     CloseSplashOnMainThread();
                     return;
                 }
                 if (dtMediaPortData.Rows.Count == 0)
                 {
                     Logger.Log("(error) no media port data found from Connection server: " + cn.ConnectionServer.DatabaseServerName, true, true, false, false, true, false, false);
+                    raw.CloseDatabase();
                     CloseSplashOnMainThread();
                     return;
                 }
@@ -1432,11 +1440,12 @@ namespace PortUsageAnalyzer_CUC
                     {
                         Logger.Log("(error) while generating raw server data for Connection server: " + cn.ConnectionServer.DatabaseServerName, true, true, false, false, true, false,
                                               false);
+                        raw.CloseDatabase();
                         CloseSplashOnMainThread();
                         return;
                     }
-                    raw.CloseDatabase();
                 }
+                raw.CloseDatabase();
             }
             res = true;
             CloseSplashOnMainThread();

@@ -130,9 +130,9 @@ namespace PortUsageAnalyzer_CUC
                 }
                 return false;
             }
-            catch (OleDbException ex)
+            catch (SQLiteException ex)
             {
-                Logger.Log("(error) Failed to open local settings Sqlite file in OpenRawServerDataDB on RawServerDataFunction.cs with an InvalidOperatonException:" + ex.Message, true, true, false, false, true, false, false);
+                Logger.Log("(error) Failed to open local settings Sqlite file in OpenRawServerDataDB on RawServerDataFunction.cs with an SQLiteException:" + ex.Message, true, true, false, false, true, false, false);
 
                 //Close the database if the open failed
                 if (_connection != null)
@@ -443,9 +443,8 @@ namespace PortUsageAnalyzer_CUC
             {
                 try
                 {
-                    // CreatedDateTime here is stored through ToString, so its format follows the
-                    // current culture rather than the fixed form used for port activity.
-                    fetchResult = ExecuteNonQuery(sql, row["CallDuration"].ToString(), row["CallGUID"].ToString(), row["CreatedDateTime"].ToString());
+                    // CreatedDateTime is stored in the same sortable form as port activity dates.
+                    fetchResult = ExecuteNonQuery(sql, row["CallDuration"].ToString(), row["CallGUID"].ToString(), String.Format("{0:yyyy-MM-dd HH:mm:ss}", row["CreatedDateTime"]));
                 }
                 catch (Exception ex)
                 {

@@ -271,6 +271,8 @@ namespace PortUsageAnalyzer.Tests
                 Assert.Equal(new[] { "Unable to find table vw_CallActivity under the selected report file " + noTables }, Next(main, noTables, null));
                 Assert.Equal(new[] { "Selected files are same. Please select separate files for publisher and subscriber." }, Next(main, publisher, publisher));
                 Assert.Equal(new[] { "Please select SQLite database report files for a same culster setup." }, Next(main, publisher, otherCluster));
+                // A file whose folder is gone cannot be opened: refused with the open error.
+                Assert.StartsWith("(error) Failed to open local settings Sqlite file", Next(main, Path.Combine(folder, "gone", "report.sqlite"), null)[0]);
                 Assert.Equal("TPSelectionSqlite", F<TabControl>(main, "tabControl1").SelectedTab.Name);
 
                 Assert.Empty(Next(main, publisher, subscriber));
@@ -281,6 +283,11 @@ namespace PortUsageAnalyzer.Tests
                 Assert.Equal("Inbound Calls : 1|MWI Dialouts : 1|Notification Dialouts : 1|TRAP Dialouts : 1", Counts(main));
                 Assert.Equal("localhost", GlobalItems.PubServerName);
                 Assert.Equal(125, SettingsSqliteDatabaseFunctions.GetCount("SELECT SECONDS FROM RawPortData WHERE CALLTYPE = 1"));
+
+                // From 12:00 only the subscriber file has calls; they are loaded all the same.
+                F<DateTimePicker>(main, "StartTimePicker").Value = Day.AddHours(12);
+                Click(main, "ButtonLoad_Click");
+                Assert.Equal("Inbound Calls : 0|MWI Dialouts : 0|Notification Dialouts : 1|TRAP Dialouts : 1", Counts(main));
                 login.Dispose();
             });
         }
