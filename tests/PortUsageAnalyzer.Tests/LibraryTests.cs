@@ -102,7 +102,7 @@ namespace PortUsageAnalyzer.Tests
                     using (var cancel = new System.Windows.Forms.Timer { Interval = 300 })
                     {
                         locker.Open();
-                        new SQLiteCommand("BEGIN EXCLUSIVE", locker).ExecuteNonQuery();
+                        using (var begin = new SQLiteCommand("BEGIN EXCLUSIVE", locker)) begin.ExecuteNonQuery();
                         cancel.Tick += (s, e) =>
                         {
                             foreach (Form splash in Application.OpenForms.OfType<FrmSplashScreen>().ToArray()) splash.Close();
@@ -112,6 +112,18 @@ namespace PortUsageAnalyzer.Tests
                     }
                     Ui.Field<Task>(server.DatabaseFunctions, "_backgroundTask").Wait();
                     Assert.Equal(new object[] { false, null }, new object[] { cancelled.Successful, set });
+
+                    // The cancelled fill, finished since, leaves the next fill's splash up until that fill is done.
+                    using (var locker = new SQLiteConnection("Data Source=" + Path.Combine(StandIn.Root, Host, "CUCXNDB.db")))
+                    using (var release = new System.Windows.Forms.Timer { Interval = 300 })
+                    {
+                        locker.Open();
+                        using (var begin = new SQLiteCommand("BEGIN EXCLUSIVE", locker)) begin.ExecuteNonQuery();
+                        release.Tick += (s, e) => { release.Stop(); locker.Close(); };
+                        release.Start();
+                        Assert.True(server.DatabaseFunctions.FillDataSetBackground("SELECT RoleName FROM vw_role WHERE ObjectId='r-2'", out set).Successful);
+                    }
+                    Assert.Equal("Two", set.Tables[0].Rows[0][0]);
                 }
             });
         }

@@ -2513,6 +2513,10 @@ namespace Calranex.Unity.Connection
             }
             catch (Exception ex)
             {
+                result.Successful = false;
+                result.ErrorDetails = ex.ToString();
+                pDataReader?.Close();
+                pDataReader = null;
                 Logger.Log("(error) in FillDataReader on ConnectionOBECDatabaseFunctions:" + ex.Message);
             }
             finally
@@ -2679,7 +2683,10 @@ namespace Calranex.Unity.Connection
                 _backgroundTask = Task.Factory.StartNew(() =>
                 {
                     _backgroundReturnValue = FillDataTableBlocking(pQueryString, out _backgroundDataTable);
-                    CloseSplash();
+                    if (!token.IsCancellationRequested)
+                    {
+                        CloseSplash();
+                    }
                 }, token.Token);
 
                 if (_splashScreen.ShowDialog(InvokingForm) == DialogResult.Cancel)
@@ -2721,7 +2728,10 @@ namespace Calranex.Unity.Connection
                 _backgroundTask = Task.Factory.StartNew(() =>
                 {
                     _backgroundReturnValue = FillDataSetSortedColumnNamesBlocking(pTableName, pTableId, out _backgroundDataSet, false);
-                    CloseSplash();
+                    if (!token.IsCancellationRequested)
+                    {
+                        CloseSplash();
+                    }
                 }, token.Token);
 
                 //if the window is currenlt disposing or disposed, then we are just going to end up throwing exceptions.
@@ -2835,7 +2845,10 @@ namespace Calranex.Unity.Connection
                 _backgroundTask = Task.Factory.StartNew(() =>
                 {
                     _backgroundReturnValue = FillDataSetBlocking(pQueryString, out _backgroundDataSet);
-                    CloseSplash();
+                    if (!token.IsCancellationRequested)
+                    {
+                        CloseSplash();
+                    }
                 }, token.Token);
 
                 if (_splashScreen.ShowDialog(InvokingForm) == DialogResult.Cancel)
