@@ -1468,21 +1468,19 @@ namespace PortUsageAnalyzer_CUC
                                 break; // Ignored
                             case 1:
                                 countInboundCalls += 1;
-                                // Each record's Seconds is read as Int16, so it must lie between
-                                // -32768 and 32767. The per-port sums are int.
-                                countSecInboundCalls += Convert.ToInt16(sdr["Seconds"]);
+                                countSecInboundCalls += Convert.ToInt32(sdr["Seconds"]);
                                 break; // Inbound
                             case 3:
                                 countNotification += 1;
-                                countSecNotification += Convert.ToInt16(sdr["Seconds"]);
+                                countSecNotification += Convert.ToInt32(sdr["Seconds"]);
                                 break; // Notification
                             case 4:
                                 countMWI += 1;
-                                countSecMWI += Convert.ToInt16(sdr["Seconds"]);
+                                countSecMWI += Convert.ToInt32(sdr["Seconds"]);
                                 break; // MWI
                             case 5:
                                 countTRAP += 1;
-                                countSecTRAP += Convert.ToInt16(sdr["Seconds"]);
+                                countSecTRAP += Convert.ToInt32(sdr["Seconds"]);
                                 break; // Trap Dialout
                             default:
                                 Logger.Log("(error) invalid call type found in GeneratePortTimeUsage on Chart page.",

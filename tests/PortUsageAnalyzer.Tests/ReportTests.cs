@@ -136,15 +136,17 @@ namespace PortUsageAnalyzer.Tests
         }
 
         [Theory]
-        [InlineData("TPCallDistribution", "chartCallDistribution")]
-        [InlineData("TPPortTimeUse", "chartPortTimeUsage")]
-        public void PerPortReports_FirstPortWithoutCalls_LaterPortStaysOnTheAxis(string tab, string chartField)
+        [InlineData("TPCallDistribution", "chartCallDistribution", 1)]
+        [InlineData("TPPortTimeUse", "chartPortTimeUsage", 36030)]
+        public void PerPortReports_FirstPortWithoutCalls_LaterPortStaysOnTheAxis(string tab, string chartField, double inbound)
         {
-            var form = ReportOn(tab, new[] { (1, "Port 2", "10:10:00", "10:10:30") });
+            // The one call lasts over nine hours.
+            var form = ReportOn(tab, new[] { (1, "Port 2", "00:10:00", "10:10:30") });
             Ui.Run(() =>
             {
                 var chart = Ui.Field<Chart>(form, chartField);
                 Assert.Equal("2", string.Join(" ", Ui.Field<List<object>>(chart.Series[0], "XValues")));
+                Assert.Equal(inbound, Ui.Field<List<double>>(chart.Series[0], "YValues")[0]);
                 Assert.Equal(2, chart.ChartAreas[0].AxisX.Maximum);
             });
         }
