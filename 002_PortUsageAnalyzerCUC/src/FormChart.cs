@@ -19,6 +19,7 @@ namespace PortUsageAnalyzer_CUC
 
         private static FormChart _defaultInstance;
         private FrmSplashScreen _splashScreenChart = new FrmSplashScreen();
+        private string _reportName;
         #endregion
 
         #region designer members
@@ -135,10 +136,11 @@ namespace PortUsageAnalyzer_CUC
             else
                 statusStrip1.Visible = false;
 
-            // Keys on the main form's selected tab, not on this form's tab control. The main-form
-            // names match the local tab pages except TPPortTimeUse, which selects the local page
-            // TPPortUsageTime.
-            switch (Page1_MainForm.Default.TCMain.SelectedTab.Name)
+            // Keys on the main form's selected tab, not on this form's tab control, and keeps it for
+            // saving and printing. The main-form names match the local tab pages except
+            // TPPortTimeUse, which selects the local page TPPortUsageTime.
+            _reportName = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            switch (_reportName)
             {
                 case "TPCallDistribution":
                     Logger.Log("    *** Generating chart for call distribution. ***", true, true, false, false, false, false, false);
@@ -199,9 +201,9 @@ namespace PortUsageAnalyzer_CUC
             saveJpegChartReport.InitialDirectory = Settings.Default.JpegFileLoation;
 
             string jpegFileName;
-            // Saving, like printing, picks the chart from the main form's selected tab. The file
-            // holds that chart whatever tab is showing on this form.
-            var reportName = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            // Saving, like printing, picks the chart from the main form's tab selected when this form
+            // loaded. The file holds that chart whatever tab is showing on either form.
+            var reportName = _reportName;
             // The timestamp goes into the suggested file name. The pattern yyyyMMdd_HH_mm_ss uses
             // a 24-hour clock and no colons, which Windows file names cannot contain.
             var dt = String.Format("{0:yyyyMMdd_HH_mm_ss}", DateTime.Now);
@@ -416,8 +418,8 @@ namespace PortUsageAnalyzer_CUC
             var rectangle = new Rectangle(ev.MarginBounds.X, ev.MarginBounds.Y, ev.MarginBounds.Width, ev.MarginBounds.Height);
 
 
-            // The chart is chosen from the main form's selected tab, as when saving.
-            var reportName = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            // The chart is chosen from the main form's tab selected when this form loaded, as when saving.
+            var reportName = _reportName;
 
 
             try

@@ -46,6 +46,7 @@ namespace PortUsageAnalyzer_CUC
         private DataTable pCallDistributionData;
         private DataTable pCallTrafficData;
         private DataTable pPortActivityData;
+        private string _whichSelected;
 
         public FormSummary()
         {
@@ -57,10 +58,10 @@ namespace PortUsageAnalyzer_CUC
         }
         private void Summary_Load(object sender, EventArgs e)
         {
-            // The name of the main form's selected tab picks the summary. The same four names are
-            // matched in the save handler and in GenerateCSVFileName, so a renamed tab falls to
-            // the default branch in all three.
-            string pWhichSelected = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            // The name of the main form's selected tab picks the summary and is kept for the save
+            // handler and GenerateCSVFileName, which match the same four names, so a renamed tab
+            // falls to the default branch in all three.
+            string pWhichSelected = _whichSelected = Page1_MainForm.Default.TCMain.SelectedTab.Name;
 
             if(_splashScreen == null)
             _splashScreen = new FrmSplashScreen();
@@ -132,7 +133,7 @@ namespace PortUsageAnalyzer_CUC
             // The chosen folder is saved even if the file is later not written.
             Settings.Default.CSVFolderLocation = pCSVLocation;
             Settings.Default.Save();
-            string pWhichSelected = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            string pWhichSelected = _whichSelected;
             switch (pWhichSelected)
             {
                 case "TPCallDistribution":
@@ -548,7 +549,7 @@ namespace PortUsageAnalyzer_CUC
         {
             StringBuilder csvFileName = new StringBuilder(pCSVLocation);
             string whichChart;
-            string pWhichSelected = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            string pWhichSelected = _whichSelected;
             Logger.Log("[debug] Entering GenerateCSVFileName on 'Summary' page.", true, true, false, true, false, false, false);
             switch (pWhichSelected)
             {

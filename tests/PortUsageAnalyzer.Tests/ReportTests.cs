@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -175,6 +176,8 @@ namespace PortUsageAnalyzer.Tests
                 var margin = new Rectangle(50, 40, 400, 300);
                 Ui.Run(() =>
                 {
+                    // A tab chosen in the main window since the report ran leaves the printed chart.
+                    Page1_MainForm.Default.TCMain.SelectedTab = Page1_MainForm.Default.TCMain.TabPages["TPCallDistribution"];
                     using (var graphics = Graphics.FromImage(page))
                     {
                         graphics.Clear(Color.White);
@@ -238,7 +241,10 @@ namespace PortUsageAnalyzer.Tests
                 foreach (var report in new[] { "TPCallDistribution/Call_Distribution", "TPPortTimeUse/Port_Time_Use", "TPCallTraffic/Call_Traffic", "TPPortAvailability/Port_Availability" })
                 {
                     main.TCMain.SelectedTab = main.TCMain.TabPages[report.Split('/')[0]];
-                    var name = (string)Ui.Call(summary, "GenerateCSVFileName", folder);
+                    Ui.Call(form, "ShowSummaryToolStripMenuItem_Click", null, EventArgs.Empty);
+                    // A tab chosen in the main window since the summary opened leaves its file name.
+                    main.TCMain.SelectedTab = main.TCMain.TabPages["TPPortAvailability"];
+                    var name = (string)Ui.Call(FormSummary.Default, "GenerateCSVFileName", folder);
                     Assert.Matches("^" + Regex.Escape(folder + report.Split('/')[1]) + @"_Summary_\d{8}_\d\d_\d\d_\d\d\.csv$", name);
                 }
             });
@@ -258,7 +264,7 @@ namespace PortUsageAnalyzer.Tests
             Ui.Run(() =>
             {
                 App.Reset();
-                Page1_MainForm.Default.TCMain.SelectedTab = Page1_MainForm.Default.TCMain.TabPages["TPCallTraffic"];
+                typeof(FormSummary).GetField("_whichSelected", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(FormSummary.Default, "TPCallTraffic");
                 Assert.Equal("", Ui.Call(FormSummary.Default, "GenerateCSVFileName", folder));
             });
             Assert.Equal(new[] { "CSV file already exists. Do you want to over write it?" }, Ui.TakeMessages());
