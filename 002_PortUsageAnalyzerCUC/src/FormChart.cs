@@ -20,6 +20,7 @@ namespace PortUsageAnalyzer_CUC
         private static FormChart _defaultInstance;
         private FrmSplashScreen _splashScreenChart = new FrmSplashScreen();
         private string _reportName;
+        private string _reportDate;
         #endregion
 
         #region designer members
@@ -136,10 +137,12 @@ namespace PortUsageAnalyzer_CUC
             else
                 statusStrip1.Visible = false;
 
-            // Keys on the main form's selected tab, not on this form's tab control, and keeps it for
-            // saving and printing. The main-form names match the local tab pages except
-            // TPPortTimeUse, which selects the local page TPPortUsageTime.
+            // Keys on the main form's selected tab, not on this form's tab control. The tab is kept
+            // for saving and printing, and the main form's day for the chart titles. The main-form
+            // names match the local tab pages except TPPortTimeUse, which selects the local page
+            // TPPortUsageTime.
             _reportName = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            _reportDate = Page1_MainForm.Default.datePicker.Value.ToLongDateString();
             switch (_reportName)
             {
                 case "TPCallDistribution":
@@ -522,13 +525,13 @@ namespace PortUsageAnalyzer_CUC
                 // Backup data is titled with PubServerName, and live data with the connected
                 // server's DatabaseServerName.
                 chartPortAvailability.Titles["ChartTitle"].Text = "Connection Server: " + GlobalItems.PubServerName +
-                   ". Port Availability Report for " + Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                   ". Port Availability Report for " + _reportDate;
             }
             else
             {
                 chartPortAvailability.Titles["ChartTitle"].Text = "Connection Serve: " +
                     GlobalItems.CurrentConnectionServer.DatabaseServerName +
-                   ". Port Availability Report for " + Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                   ". Port Availability Report for " + _reportDate;
             }
 
 
@@ -942,14 +945,14 @@ namespace PortUsageAnalyzer_CUC
             {
                 chartCallDistribution.Titles["ChartTitle"].Text = "Connection Serve: " + GlobalItems.PubServerName +
                                                                   ". Call Distribution Report for " +
-                                                                  Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                                                                  _reportDate;
             }
             else
             {
                 chartCallDistribution.Titles["ChartTitle"].Text = "Connection Serve: " + 
                     GlobalItems.CurrentConnectionServer.DatabaseServerName +
                                                                   ". Call Distribution Report for " +
-                                                                  Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                                                                  _reportDate;
             }
 
             //Disable all controls
@@ -1245,14 +1248,14 @@ namespace PortUsageAnalyzer_CUC
             if (GlobalItems.IsLoadDataFromBackup)
             {
                 chartPortTimeUsage.Titles["ChartTitle"].Text = "Connection Server " + GlobalItems.PubServerName +
-                   ". Port Time Usage Report for " + Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                   ". Port Time Usage Report for " + _reportDate;
             }
             else
             {
                 chartPortTimeUsage.Titles["ChartTitle"].Text = "Connection Serve: " +
                     GlobalItems.CurrentConnectionServer.DatabaseServerName +
                                                                ". Port Time Usage Report for " +
-                                                               Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                                                               _reportDate;
             }
 
             //Connect the chart object to the database
@@ -1536,13 +1539,13 @@ namespace PortUsageAnalyzer_CUC
             if (GlobalItems.IsLoadDataFromBackup)
             {
                 chartCallTraffic.Titles["ChartTitle"].Text = "Connection Serve: " + GlobalItems.PubServerName +
-                           ". Call Traffic Report for " + Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                           ". Call Traffic Report for " + _reportDate;
             }
             else
             {
                 chartCallTraffic.Titles["ChartTitle"].Text = "Connection Serve: " +                                                              GlobalItems.CurrentConnectionServer.DatabaseServerName +
                            ". Call Traffic Report for " +
-                           Page1_MainForm.Default.datePicker.Value.ToLongDateString();
+                           _reportDate;
             }
             //Disable all controls
             DisableAllControls();

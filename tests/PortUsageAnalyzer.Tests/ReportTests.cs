@@ -99,7 +99,10 @@ namespace PortUsageAnalyzer.Tests
                 Assert.Equal(2, chart.ChartAreas[0].AxisY.Maximum);
                 Assert.StartsWith("Connection Serve: " + Host + ". Port Availability Report", chart.Titles["ChartTitle"].Text);
 
+                // A day chosen in the main window since the report ran leaves the title's day.
+                Ui.Field<DateTimePicker>(Page1_MainForm.Default, "datePicker").Value = new DateTime(2024, 3, 6);
                 Ui.Field<CheckBox>(form, "checkBoxBusyPorts").Checked = false;
+                Assert.EndsWith(new DateTime(2024, 3, 5).ToLongDateString(), chart.Titles["ChartTitle"].Text);
                 Assert.True(chart.Series[0].Enabled);
                 Assert.False(chart.Series[1].Enabled);
                 Ui.Field<CheckBox>(form, "checkBoxBusyPorts").Checked = true;
