@@ -29,6 +29,15 @@ namespace PortUsageAnalyzer.Tests
             return server;
         }
 
+        // A connection of its own that holds the stand-in's exclusive database lock until it is closed.
+        private static SQLiteConnection LockDatabase()
+        {
+            var locker = new SQLiteConnection("Data Source=" + Path.Combine(StandIn.Root, Host, "CUCXNDB.db"));
+            locker.Open();
+            using (var begin = new SQLiteCommand("BEGIN EXCLUSIVE", locker)) begin.ExecuteNonQuery();
+            return locker;
+        }
+
         [Fact]
         public void Query_SingleValueCountExecuteNonQueryAndLockMode()
         {
@@ -98,11 +107,9 @@ namespace PortUsageAnalyzer.Tests
 
                     // A fill that the user cancels while the database is locked gives no data and a failed result.
                     DbFetchResult cancelled;
-                    using (var locker = new SQLiteConnection("Data Source=" + Path.Combine(StandIn.Root, Host, "CUCXNDB.db")))
+                    using (LockDatabase())
                     using (var cancel = new System.Windows.Forms.Timer { Interval = 300 })
                     {
-                        locker.Open();
-                        using (var begin = new SQLiteCommand("BEGIN EXCLUSIVE", locker)) begin.ExecuteNonQuery();
                         cancel.Tick += (s, e) =>
                         {
                             foreach (Form splash in Application.OpenForms.OfType<FrmSplashScreen>().ToArray()) splash.Close();
@@ -114,11 +121,9 @@ namespace PortUsageAnalyzer.Tests
                     Assert.Equal(new object[] { false, null }, new object[] { cancelled.Successful, set });
 
                     // The cancelled fill, finished since, leaves the next fill's splash up until that fill is done.
-                    using (var locker = new SQLiteConnection("Data Source=" + Path.Combine(StandIn.Root, Host, "CUCXNDB.db")))
+                    using (var locker = LockDatabase())
                     using (var release = new System.Windows.Forms.Timer { Interval = 300 })
                     {
-                        locker.Open();
-                        using (var begin = new SQLiteCommand("BEGIN EXCLUSIVE", locker)) begin.ExecuteNonQuery();
                         release.Tick += (s, e) => { release.Stop(); locker.Close(); };
                         release.Start();
                         Assert.True(server.DatabaseFunctions.FillDataSetBackground("SELECT RoleName FROM vw_role WHERE ObjectId='r-2'", out set).Successful);
