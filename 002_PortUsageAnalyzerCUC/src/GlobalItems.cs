@@ -3,10 +3,8 @@ using Calranex.Utility;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace PortUsageAnalyzer_CUC
@@ -18,7 +16,7 @@ namespace PortUsageAnalyzer_CUC
     /// Static initializers run in textual order, so this reads PrimaryLocationObjectId from the
     /// server created on the line above.
     /// </summary>
-    internal static ConnectionServer OConnectToReportDb = new ConnectionServer(GlobalItems.CurrentConnectionServer.PrimaryLocationObjectId);
+    internal static ConnectionServer OConnectToReportDb = new ConnectionServer(CurrentConnectionServer.PrimaryLocationObjectId);
     internal static RawServerDataFunctions PubdbConnection;
     internal static RawServerDataFunctions SubdbConnection;
     private static readonly object CancelLock = new object();
@@ -58,35 +56,13 @@ namespace PortUsageAnalyzer_CUC
     {
       get
       {
-        bool lockTaken = false;
-        bool flag;
-        try
-        {
-          // The ref-flag overload lets the finally block release the lock only if it was actually
-          // acquired.
-          Monitor.Enter(GlobalItems.CancelLock, ref lockTaken);
-          flag = GlobalItems._userCancelationRequested;
-        }
-        finally
-        {
-          if (lockTaken)
-            Monitor.Exit(GlobalItems.CancelLock);
-        }
-        return flag;
+        lock (CancelLock)
+          return _userCancelationRequested;
       }
       set
       {
-        bool lockTaken = false;
-        try
-        {
-          Monitor.Enter(GlobalItems.CancelLock, ref lockTaken);
-          GlobalItems._userCancelationRequested = value;
-        }
-        finally
-        {
-          if (lockTaken)
-            Monitor.Exit(GlobalItems.CancelLock);
-        }
+        lock (CancelLock)
+          _userCancelationRequested = value;
       }
     }
 
@@ -98,10 +74,10 @@ namespace PortUsageAnalyzer_CUC
       // Logging stops before the database connection is closed, and both happen before
       // Environment.Exit ends the process.
       Logger.StopLogging();
-      if (GlobalItems.CurrentConnectionServer.CxnDbConnection != null)
+      if (CurrentConnectionServer.CxnDbConnection != null)
       {
-        ((IDbConnection) GlobalItems.CurrentConnectionServer.CxnDbConnection).Close();
-        ((Component) GlobalItems.CurrentConnectionServer.CxnDbConnection).Dispose();
+        CurrentConnectionServer.CxnDbConnection.Close();
+        CurrentConnectionServer.CxnDbConnection.Dispose();
       }
       Environment.Exit(0);
     }

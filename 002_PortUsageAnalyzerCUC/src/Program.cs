@@ -33,8 +33,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     Debugger.Break();
                 }
-                const string unhandledException = "(error) unhandled exception at Main:";
-                Logger.Log(unhandledException + ex + " For more details please review log file.", true, true, false, false, true, false, false);
+                Logger.Log("(error) unhandled exception at Main:" + ex + " For more details please review log file.", true, true, false, false, true, false, false);
             }
             // Reached both after a normal close and after a logged exception.
             Console.WriteLine("Exiting");
