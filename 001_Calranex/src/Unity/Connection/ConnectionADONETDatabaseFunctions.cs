@@ -1970,7 +1970,7 @@ namespace Calranex.Unity.Connection
             int tempReturnValue;
             try
             {
-                tempReturnValue = (int)_command.ExecuteNonQuery();
+                tempReturnValue = _command.ExecuteNonQuery();
             }
             catch (InvalidCastException ex)
             {
