@@ -1256,8 +1256,7 @@ namespace Calranex.Unity.Connection
         {
             _commandString = _commandString.Remove(_commandString.Length - 1);
             _commandString += ")";
-            DbFetchResult tempResult = CallStoredProcNoRet(_commandString);
-            return tempResult;
+            return CallStoredProcNoRet(_commandString);
         }
 
         // ReSharper disable once UnusedMethodReturnValue.Global
@@ -1265,8 +1264,7 @@ namespace Calranex.Unity.Connection
         {
             _commandString = _commandString.Remove(_commandString.Length - 1);
             _commandString += ")";
-            DbFetchResult tempResult = CallStoredProc(_commandString, out pObjectIdReturn, pObjectIdColumnName, pIgnoreReturnValue);
-            return tempResult;
+            return CallStoredProc(_commandString, out pObjectIdReturn, pObjectIdColumnName, pIgnoreReturnValue);
         }
 
         private DbFetchResult CallStoredProc(string pExecuteString, out string pObjectIdReturn, string pObjectIdColumnName = "", bool pIgnoreReturnValue = false)
