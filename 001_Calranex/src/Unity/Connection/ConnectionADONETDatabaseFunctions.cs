@@ -2674,18 +2674,18 @@ namespace Calranex.Unity.Connection
         }
         public DbFetchResult FillTableBackground(string pQueryString, out DataTable pDataTable)
         {
-            CancellationTokenSource token = new CancellationTokenSource();
+            CancellationTokenSource tokenSource = new CancellationTokenSource();
             try
             {
                 _backgroundDataTable = null;
                 _backgroundTask = Task.Factory.StartNew(() =>
                 {
                     _backgroundReturnValue = FillDataTableBlocking(pQueryString, out _backgroundDataTable);
-                    if (!token.IsCancellationRequested)
+                    if (!tokenSource.IsCancellationRequested)
                     {
                         CloseSplash();
                     }
-                }, token.Token);
+                }, tokenSource.Token);
 
                 if (_splashScreen.ShowDialog(InvokingForm) == DialogResult.Cancel)
                 {
@@ -2693,7 +2693,7 @@ namespace Calranex.Unity.Connection
                     {
                         try
                         {
-                            token.Cancel();
+                            tokenSource.Cancel();
                         }
                         catch
                         {
@@ -2706,9 +2706,9 @@ namespace Calranex.Unity.Connection
                 }
             } finally
             {
-                if (token!=null)
+                if (tokenSource!=null)
                 {
-                    token.Dispose();
+                    tokenSource.Dispose();
                 }
             }
 
@@ -2720,17 +2720,17 @@ namespace Calranex.Unity.Connection
         {
             pDataSet = new DataSet();
             _backgroundDataSet = null;
-            CancellationTokenSource token = new CancellationTokenSource();
+            CancellationTokenSource tokenSource = new CancellationTokenSource();
             try
             {
                 _backgroundTask = Task.Factory.StartNew(() =>
                 {
                     _backgroundReturnValue = FillDataSetSortedColumnNamesBlocking(pTableName, pTableId, out _backgroundDataSet, false);
-                    if (!token.IsCancellationRequested)
+                    if (!tokenSource.IsCancellationRequested)
                     {
                         CloseSplash();
                     }
-                }, token.Token);
+                }, tokenSource.Token);
 
                 //if the window is currenlt disposing or disposed, then we are just going to end up throwing exceptions.
                 if (InvokingForm != null && (InvokingForm.IsDisposed|InvokingForm.Disposing))
@@ -2743,7 +2743,7 @@ namespace Calranex.Unity.Connection
                     {
                         try
                         {
-                            token.Cancel();
+                            tokenSource.Cancel();
                         }
                         catch
                         {
@@ -2756,7 +2756,7 @@ namespace Calranex.Unity.Connection
             }
             finally
             {
-                token.Dispose();
+                tokenSource.Dispose();
             }
 
             pDataSet = _backgroundDataSet;
@@ -2836,18 +2836,18 @@ namespace Calranex.Unity.Connection
 
         public DbFetchResult FillDataSetBackground(string pQueryString, out DataSet pDataSet)
         {
-            CancellationTokenSource token = new CancellationTokenSource();
+            CancellationTokenSource tokenSource = new CancellationTokenSource();
             try
             {
                 _backgroundDataSet = null;
                 _backgroundTask = Task.Factory.StartNew(() =>
                 {
                     _backgroundReturnValue = FillDataSetBlocking(pQueryString, out _backgroundDataSet);
-                    if (!token.IsCancellationRequested)
+                    if (!tokenSource.IsCancellationRequested)
                     {
                         CloseSplash();
                     }
-                }, token.Token);
+                }, tokenSource.Token);
 
                 if (_splashScreen.ShowDialog(InvokingForm) == DialogResult.Cancel)
                 {
@@ -2855,7 +2855,7 @@ namespace Calranex.Unity.Connection
                     {
                         try
                         {
-                            token.Cancel();
+                            tokenSource.Cancel();
                         }
                         catch
                         {
@@ -2869,7 +2869,7 @@ namespace Calranex.Unity.Connection
             }
             finally
             {
-                token.Dispose();
+                tokenSource.Dispose();
             }
 
             pDataSet = _backgroundDataSet;
