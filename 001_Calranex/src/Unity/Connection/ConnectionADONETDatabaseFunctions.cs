@@ -242,7 +242,7 @@ namespace Calranex.Unity.Connection
 
         public bool IsStreamFileMarkedDeleted(string pStreamFileName)
         {
-            DateTime TimeDeleted;
+            DateTime timeDeleted;
 
             string time = GetSingleValueFromQuery("SELECT TimeDeleted FROM vw_StreamFile WHERE FileName=?", false, "",
                                         pStreamFileName ?? "");
@@ -251,7 +251,7 @@ namespace Calranex.Unity.Connection
                 return false;
             }
 
-            if (!DateTime.TryParse(time,out TimeDeleted))
+            if (!DateTime.TryParse(time,out timeDeleted))
             {
                 Logger.Log("(error) converting date in IsStreamFileMarkedDeleted:" + time);
                 if (Debugger.IsAttached)
@@ -261,7 +261,7 @@ namespace Calranex.Unity.Connection
                 return false;
             }
 
-            if (TimeDeleted.CompareTo(DateTime.Now) <= 0)
+            if (timeDeleted.CompareTo(DateTime.Now) <= 0)
             {
                 return true;
             }
@@ -403,9 +403,9 @@ namespace Calranex.Unity.Connection
                         case "ad":
                             query="SELECT DisplayName, DTMFAccessID FROM vw_DirectoryHandler WHERE ObjectID=?";
                             DataSet tempDataSet;
-                            DbFetchResult DbResult = FillDataSetBlocking(query, out tempDataSet, true, pDestinationObjectId ?? "");
+                            DbFetchResult dbResult = FillDataSetBlocking(query, out tempDataSet, true, pDestinationObjectId ?? "");
 
-                            if (!DbResult.Successful)
+                            if (!dbResult.Successful)
                             {
                                 return "Invalid Link!";
                             }
@@ -413,9 +413,9 @@ namespace Calranex.Unity.Connection
                             return "Route to name lookup handler:" + tempDataSet.Tables[0].Rows[0]["DisplayName"];
                         case "phtransfer":
                             query="SELECT DisplayName, Recipient_SubscriberObjectID, isPrimary FROM vw_CallHandler WHERE ObjectID=?";
-                            DbResult = FillDataSetBlocking(query, out tempDataSet, true, pDestinationObjectId ?? "");
+                            dbResult = FillDataSetBlocking(query, out tempDataSet, true, pDestinationObjectId ?? "");
 
-                            if (!DbResult.Successful)
+                            if (!dbResult.Successful)
                             {
                                 return "Invalid Link!";
                             }
@@ -435,9 +435,9 @@ namespace Calranex.Unity.Connection
                             }
                         case "phgreeting":
                             query="SELECT DisplayName, isPrimary, Recipient_SubscriberObjectID FROM vw_CallHandler WHERE ObjectID=?";
-                            DbResult = FillDataSetBlocking(query, out tempDataSet, true, pDestinationObjectId ?? "");
+                            dbResult = FillDataSetBlocking(query, out tempDataSet, true, pDestinationObjectId ?? "");
 
-                            if (!DbResult.Successful)
+                            if (!dbResult.Successful)
                             {
                                 return "Invalid Link!";
                             }
