@@ -244,7 +244,7 @@ namespace PortUsageAnalyzer_CUC
                 CloseSplashOnMainThread();
                 return;
             }
-            UpdateGripForCallDistribution();
+            UpdateGridForCallDistribution();
             BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
@@ -284,7 +284,7 @@ namespace PortUsageAnalyzer_CUC
                 CloseSplashOnMainThread();
                 return;
             }
-            UpdateGripForPortTimeUsage();
+            UpdateGridForPortTimeUsage();
             BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
@@ -366,7 +366,7 @@ namespace PortUsageAnalyzer_CUC
                     return;
                 }
             }
-            UpdateGripForCallTraffic();
+            UpdateGridForCallTraffic();
             BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
@@ -446,11 +446,11 @@ namespace PortUsageAnalyzer_CUC
                     return;
                 }
             }
-            UpdateGripForPortActivity();
+            UpdateGridForPortActivity();
             BeginInvoke(new MethodInvoker(() => saveAsCSVToolStripMenuItem.Enabled = true));
             CloseSplashOnMainThread();
         }
-        private void UpdateGripForCallDistribution()
+        private void UpdateGridForCallDistribution()
         {
             // This is called from the worker task, so the grid is changed on the UI thread through
             // BeginInvoke (under Mono InvokeRequired is false there while the form loads).
@@ -477,7 +477,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.ForceResize();
                    }));
         }
-        private void UpdateGripForPortTimeUsage()
+        private void UpdateGridForPortTimeUsage()
         {
             if (IsHandleCreated)
                 BeginInvoke(new MethodInvoker(delegate
@@ -499,7 +499,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.ForceResize();
                    }));
         }
-        private void UpdateGripForCallTraffic()
+        private void UpdateGridForCallTraffic()
         {
             if (IsHandleCreated)
                 BeginInvoke(new MethodInvoker(delegate
@@ -520,7 +520,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.ForceResize();
                    }));
         }
-        private void UpdateGripForPortActivity()
+        private void UpdateGridForPortActivity()
         {
             if (IsHandleCreated)
                 BeginInvoke(new MethodInvoker(delegate
