@@ -328,7 +328,7 @@ namespace PortUsageAnalyzer_CUC
             // a row of zeros.
             for (int i = 0; i < 24; i++)
             {
-                int mwiDailouts = 0;
+                int mwiDialouts = 0;
                 int notificationDialouts = 0;
                 int inboundCalls = 0;
                 int trapDialouts = 0;
@@ -342,7 +342,7 @@ namespace PortUsageAnalyzer_CUC
                     {
                         // Each counter must be text that Convert.ToInt32 accepts, and the sums are
                         // kept as Int32.
-                        mwiDailouts = mwiDailouts + Convert.ToInt32(drHourData["MWIDialouts"].ToString());
+                        mwiDialouts = mwiDialouts + Convert.ToInt32(drHourData["MWIDialouts"].ToString());
                         notificationDialouts = notificationDialouts + Convert.ToInt32(drHourData["NotificationDialouts"].ToString());
                         inboundCalls = inboundCalls + Convert.ToInt32(drHourData["InboundCalls"].ToString());
                         trapDialouts = trapDialouts + Convert.ToInt32(drHourData["TRAPDialouts"].ToString());
@@ -354,7 +354,7 @@ namespace PortUsageAnalyzer_CUC
                     hourRow = pCallTrafficData.NewRow();
                     hourRow["Hour"] = i + 1;
                     hourRow["InboundCalls"] = inboundCalls.ToString();
-                    hourRow["MWIDialouts"] = mwiDailouts.ToString();
+                    hourRow["MWIDialouts"] = mwiDialouts.ToString();
                     hourRow["NotificationDialouts"] = notificationDialouts.ToString();
                     hourRow["TRAPDialouts"] = trapDialouts.ToString();
                     pCallTrafficData.Rows.Add(hourRow);
@@ -548,7 +548,7 @@ namespace PortUsageAnalyzer_CUC
         private string GenerateCSVFileName(string pCSVLocation)
         {
             StringBuilder csvFileName = new StringBuilder(pCSVLocation);
-            string whichChart;
+            string timeStamp;
             string pWhichSelected = _whichSelected;
             Logger.Log("[debug] Entering GenerateCSVFileName on 'Summary' page.", true, true, false, true, false, false, false);
             switch (pWhichSelected)
@@ -572,8 +572,8 @@ namespace PortUsageAnalyzer_CUC
             // The name ends with a timestamp to the second in the form yyyyMMdd_HH_mm_ss. An
             // existing file of the same name arises from two saves of the same summary within one
             // second, or from a file already placed there under that name.
-            whichChart = string.Format("{0:yyyyMMdd_HH_mm_ss}", DateTime.Now);
-            csvFileName.Append(whichChart + ".csv");
+            timeStamp = string.Format("{0:yyyyMMdd_HH_mm_ss}", DateTime.Now);
+            csvFileName.Append(timeStamp + ".csv");
             string fileName = Convert.ToString(csvFileName);
             // Declining the overwrite or failing to delete returns an empty name, which the caller
             // treats as a reason to stop.
