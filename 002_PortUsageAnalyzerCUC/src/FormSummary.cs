@@ -123,7 +123,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 return;
             }
-            pCSVLocation = folderBrowserDialog1.SelectedPath.ToString().Trim();
+            pCSVLocation = folderBrowserDialog1.SelectedPath.Trim();
             // A trailing backslash is ensured because GenerateCSVFileName appends the file name
             // directly to this path.
             if (!folderBrowserDialog1.SelectedPath.EndsWith(@"\"))
@@ -233,7 +233,7 @@ namespace PortUsageAnalyzer_CUC
             }
             if (!dbFetchResult.Successful)
             {
-                Logger.Log("(error) while fetchng call distribution data from table CallDistribution in CallDistributionSummary on Summary page. Error: " + dbFetchResult.ErrorDetails.ToString(), true, true, false, false, true, false, false);
+                Logger.Log("(error) while fetchng call distribution data from table CallDistribution in CallDistributionSummary on Summary page. Error: " + dbFetchResult.ErrorDetails, true, true, false, false, true, false, false);
                 Logger.Log(string.Format("[debug] Reading call distribution data from table CallDistribution in CallDistributionSummary on Summary page. Query={0}\nError={1}", dbFetchResult.SQLQuery, dbFetchResult.ErrorDetails), true, true, false, true, false, false, false);
                 CloseSplashOnMainThread();
                 return;
@@ -273,7 +273,7 @@ namespace PortUsageAnalyzer_CUC
             }
             if (!dbFetchResult.Successful)
             {
-                Logger.Log("(error) while fetchng port time usage data from table PortTimeUsage in PortTimeUsageSummary on Summary page. Error: " + dbFetchResult.ErrorDetails.ToString(), true, true, false, false, true, false, false);
+                Logger.Log("(error) while fetchng port time usage data from table PortTimeUsage in PortTimeUsageSummary on Summary page. Error: " + dbFetchResult.ErrorDetails, true, true, false, false, true, false, false);
                 Logger.Log(string.Format("[debug] Reading port time usage data from table PortTimeUsage in PortTimeUsageSummary on Summary page. Query={0}\nError={1}", dbFetchResult.SQLQuery, dbFetchResult.ErrorDetails), true, true, false, true, false, false, false);
                 CloseSplashOnMainThread();
                 return;
@@ -312,7 +312,7 @@ namespace PortUsageAnalyzer_CUC
             }
             if (!dbFetchResult.Successful)
             {
-                Logger.Log("(error) while fetchng call traffic data from table CallTraffic in CallTrafficSummary on Summary page. Error: " + dbFetchResult.ErrorDetails.ToString(), true, true, false, false, true, false, false);
+                Logger.Log("(error) while fetchng call traffic data from table CallTraffic in CallTrafficSummary on Summary page. Error: " + dbFetchResult.ErrorDetails, true, true, false, false, true, false, false);
                 Logger.Log(string.Format("[debug] Reading call traffic data from table CallTraffic in CallTrafficSummary on Summary page. Query={0}\nError={1}", dbFetchResult.SQLQuery, dbFetchResult.ErrorDetails), true, true, false, true, false, false, false);
                 CloseSplashOnMainThread();
                 return;
@@ -394,7 +394,7 @@ namespace PortUsageAnalyzer_CUC
             }
             if (!dbFetchResult.Successful)
             {
-                Logger.Log("(error) while fetchng port activity data from table PortAvailability in PortActivitySummary on Summary page. Error: " + dbFetchResult.ErrorDetails.ToString(), true, true, false, false, true, false, false);
+                Logger.Log("(error) while fetchng port activity data from table PortAvailability in PortActivitySummary on Summary page. Error: " + dbFetchResult.ErrorDetails, true, true, false, false, true, false, false);
                 Logger.Log(string.Format("[debug] Reading port availability data from table PortAvailability in PortActivitySummary on Summary page. Query={0}\nError={1}", dbFetchResult.SQLQuery, dbFetchResult.ErrorDetails), true, true, false, true, false, false, false);
                 CloseSplashOnMainThread();
                 return;
