@@ -61,13 +61,13 @@ namespace PortUsageAnalyzer_CUC
             // The name of the main form's selected tab picks the summary and is kept for the save
             // handler and GenerateCSVFileName, which match the same four names, so a renamed tab
             // falls to the default branch in all three.
-            string pWhichSelected = _whichSelected = Page1_MainForm.Default.TCMain.SelectedTab.Name;
+            _whichSelected = Page1_MainForm.Default.TCMain.SelectedTab.Name;
 
             if(_splashScreen == null)
             _splashScreen = new FrmSplashScreen();
 
             _splashScreen.SplashLabelText = "Loading...";
-            switch (pWhichSelected)
+            switch (_whichSelected)
             {
                 case "TPCallDistribution":
                     Logger.Log("    *** Generating summary report for call distribution. ***", true, true, false, false, false, false, false);
@@ -133,8 +133,7 @@ namespace PortUsageAnalyzer_CUC
             // The chosen folder is saved even if the file is later not written.
             Settings.Default.CSVFolderLocation = pCSVLocation;
             Settings.Default.Save();
-            string pWhichSelected = _whichSelected;
-            switch (pWhichSelected)
+            switch (_whichSelected)
             {
                 case "TPCallDistribution":
                     Logger.Log("    Generating CSV file for call distribution", true, true, false, false, false, false, false);
@@ -472,8 +471,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.Columns["TRAPDialouts"].HeaderText = "TRAP Dialouts";
                        GridSummary.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
                        GridSummary.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-                       DataGridViewCellStyle dataGridViewCellStyle1 = GridSummary.ColumnHeadersDefaultCellStyle;
-                       dataGridViewCellStyle1.Font = new Font(GridSummary.Font, FontStyle.Bold);
+                       GridSummary.ColumnHeadersDefaultCellStyle.Font = new Font(GridSummary.Font, FontStyle.Bold);
                        GridSummary.ForceResize();
                    }));
         }
@@ -494,8 +492,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.Columns["TRAPDialoutSeconds"].HeaderText = "TRAP Dialout Seconds";
                        GridSummary.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
                        GridSummary.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-                       DataGridViewCellStyle dataGridViewCellStyle1 = GridSummary.ColumnHeadersDefaultCellStyle;
-                       dataGridViewCellStyle1.Font = new Font(GridSummary.Font, FontStyle.Bold);
+                       GridSummary.ColumnHeadersDefaultCellStyle.Font = new Font(GridSummary.Font, FontStyle.Bold);
                        GridSummary.ForceResize();
                    }));
         }
@@ -515,8 +512,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.Columns["TRAPDialouts"].HeaderText = "TRAP Dialouts";
                        GridSummary.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
                        GridSummary.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-                       DataGridViewCellStyle dataGridViewCellStyle1 = GridSummary.ColumnHeadersDefaultCellStyle;
-                       dataGridViewCellStyle1.Font = new Font(GridSummary.Font, FontStyle.Bold);
+                       GridSummary.ColumnHeadersDefaultCellStyle.Font = new Font(GridSummary.Font, FontStyle.Bold);
                        GridSummary.ForceResize();
                    }));
         }
@@ -536,8 +532,7 @@ namespace PortUsageAnalyzer_CUC
                        GridSummary.Columns["MaxLinesInUse"].HeaderText = "Maximum Port In Use";
                        GridSummary.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
                        GridSummary.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-                       DataGridViewCellStyle dataGridViewCellStyle1 = GridSummary.ColumnHeadersDefaultCellStyle;
-                       dataGridViewCellStyle1.Font = new Font(GridSummary.Font, FontStyle.Bold);
+                       GridSummary.ColumnHeadersDefaultCellStyle.Font = new Font(GridSummary.Font, FontStyle.Bold);
                        GridSummary.ForceResize();
                    }));
         }
@@ -549,9 +544,8 @@ namespace PortUsageAnalyzer_CUC
         {
             StringBuilder csvFileName = new StringBuilder(pCSVLocation);
             string timeStamp;
-            string pWhichSelected = _whichSelected;
             Logger.Log("[debug] Entering GenerateCSVFileName on 'Summary' page.", true, true, false, true, false, false, false);
-            switch (pWhichSelected)
+            switch (_whichSelected)
             {
                 case "TPCallDistribution":
                     csvFileName.Append("Call_Distribution_Summary_");
