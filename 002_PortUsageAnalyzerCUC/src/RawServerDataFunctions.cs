@@ -218,7 +218,7 @@ namespace PortUsageAnalyzer_CUC
 
 
         //this function fetches port and activity data from the databases of the Connection server
-        internal bool GetDataFromServer(ClusterNode oClouterNode, out DataTable dtMediaPort, out DataTable dtMediaPortGroup, out DataTable dtPortActivityData, out DataTable dtCallActivityData)
+        internal bool GetDataFromServer(ClusterNode oClusterNode, out DataTable dtMediaPort, out DataTable dtMediaPortGroup, out DataTable dtPortActivityData, out DataTable dtCallActivityData)
         {
             // The out tables are created up front so callers get non-null tables even when an
             // early step returns false.
@@ -236,7 +236,7 @@ namespace PortUsageAnalyzer_CUC
                 // Port and port group definitions come from the node's main database, while the
                 // activity history further down comes from the "ReportDB" entry, which is a
                 // separate connection.
-                result = oClouterNode.ConnectionServer.DatabaseFunctions.FillDataTableBlocking(sql, out dtMediaPort, false);
+                result = oClusterNode.ConnectionServer.DatabaseFunctions.FillDataTableBlocking(sql, out dtMediaPort, false);
             }
             catch (Exception ex)
             {
@@ -254,7 +254,7 @@ namespace PortUsageAnalyzer_CUC
             sql = "Select ObjectId, DisplayName from vw_MediaPortGroup";
             try
             {
-                result = oClouterNode.ConnectionServer.DatabaseFunctions.FillDataTableBlocking(sql, out dtMediaPortGroup, false);
+                result = oClusterNode.ConnectionServer.DatabaseFunctions.FillDataTableBlocking(sql, out dtMediaPortGroup, false);
             }
             catch (Exception ex)
             {
@@ -274,7 +274,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 // TryGetValue leaves connectionServer null when the key is missing, which the null
                 // check below handles instead of an exception.
-                oClouterNode.ReportDb.TryGetValue("ReportDB", out connectionServer);
+                oClusterNode.ReportDb.TryGetValue("ReportDB", out connectionServer);
             }
             catch (Exception ex)
             {
@@ -413,10 +413,10 @@ namespace PortUsageAnalyzer_CUC
             {
                 // Convert.ToDateTime throws on DBNull or unparsable values, and this line is
                 // outside the try, so a bad date escapes the method as an exception.
-                DateTime a = Convert.ToDateTime(row["CREATEDDATETIME"]);
+                DateTime createdDateTime = Convert.ToDateTime(row["CREATEDDATETIME"]);
                 // Rewritten as sortable text so SQLite date functions and ordering work. For
                 // example 5 March 2024 14:07:09 becomes "2024-03-05 14:07:09".
-                string ConvertedDateTime = String.Format("{0:yyyy-MM-dd HH:mm:ss}", a);
+                string ConvertedDateTime = String.Format("{0:yyyy-MM-dd HH:mm:ss}", createdDateTime);
               
                 try
                 {
@@ -526,17 +526,17 @@ namespace PortUsageAnalyzer_CUC
                 return false;
             }
 
-            using (SQLiteCommand c = new SQLiteCommand())
+            using (SQLiteCommand command = new SQLiteCommand())
             {
-                c.Connection = _connection;
-                c.CommandType = CommandType.Text;
+                command.Connection = _connection;
+                command.CommandType = CommandType.Text;
                 // Views count too, since the sqlite_master lookup matches type 'table' or 'view'.
-                c.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table','view') AND name = ?";
-                c.Parameters.Add(new SQLiteParameter(@"", DbType.String) { Value = pTableName });
+                command.CommandText = "SELECT COUNT(*) FROM sqlite_master WHERE type IN ('table','view') AND name = ?";
+                command.Parameters.Add(new SQLiteParameter(@"", DbType.String) { Value = pTableName });
                 try
                 {
                     // COUNT(*) comes back as a 64-bit integer, so it is converted with ToInt64.
-                    return Convert.ToInt64(c.ExecuteScalar()) > 0;
+                    return Convert.ToInt64(command.ExecuteScalar()) > 0;
                 }
                 catch
                 {
