@@ -15,7 +15,7 @@ namespace PortUsageAnalyzer_CUC
         private ToolStripMenuItem helpToolStripMenuItem;
         private ToolStripMenuItem aboutToolStripMenuItem;
         private CustomDataGridView GridSummary;
-        internal Label labelSummaryDiscription;
+        internal Label labelSummaryDescription;
         private FolderBrowserDialog folderBrowserDialog1;
 
         protected override void Dispose(bool disposing)
@@ -33,13 +33,13 @@ namespace PortUsageAnalyzer_CUC
             menuStrip1 = new MenuStrip();
             fileToolStripMenuItem = new ToolStripMenuItem();
             optionToolStripMenuItem = new ToolStripMenuItem();
-            aboutToolStripMenuItem = new ToolStripMenuItem();
-            labelSummaryDiscription = new Label();
+            helpToolStripMenuItem = new ToolStripMenuItem();
+            labelSummaryDescription = new Label();
             folderBrowserDialog1 = new FolderBrowserDialog();
             GridSummary = new CustomDataGridView();
             saveAsCSVToolStripMenuItem = new ToolStripMenuItem();
             exitToolStripMenuItem = new ToolStripMenuItem();
-            helpToolStripMenuItem = new ToolStripMenuItem();
+            aboutToolStripMenuItem = new ToolStripMenuItem();
             menuStrip1.SuspendLayout();
             ((ISupportInitialize)GridSummary).BeginInit();
             SuspendLayout();
@@ -62,29 +62,29 @@ namespace PortUsageAnalyzer_CUC
             // 
             // optionToolStripMenuItem
             // 
-            optionToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { helpToolStripMenuItem, aboutToolStripMenuItem });
+            optionToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { aboutToolStripMenuItem, helpToolStripMenuItem });
             optionToolStripMenuItem.Name = "optionToolStripMenuItem";
             optionToolStripMenuItem.Size = new Size(51, 20);
             optionToolStripMenuItem.Text = "Option";
             // 
-            // aboutToolStripMenuItem
+            // helpToolStripMenuItem
             // 
-            aboutToolStripMenuItem.Image = Resources.help_24;
-            aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-            aboutToolStripMenuItem.Size = new Size(152, 22);
-            aboutToolStripMenuItem.Text = "Help";
-            aboutToolStripMenuItem.Click += new System.EventHandler(helpToolStripMenuItem_Click);
+            helpToolStripMenuItem.Image = Resources.help_24;
+            helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            helpToolStripMenuItem.Size = new Size(152, 22);
+            helpToolStripMenuItem.Text = "Help";
+            helpToolStripMenuItem.Click += new System.EventHandler(helpToolStripMenuItem_Click);
             // 
-            // labelSummaryDiscription
+            // labelSummaryDescription
             // 
-            labelSummaryDiscription.AutoSize = true;
-            labelSummaryDiscription.BackColor = Color.Transparent;
-            labelSummaryDiscription.Font = new Font("Microsoft Sans Serif", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            labelSummaryDiscription.Location = new Point(4, 31);
-            labelSummaryDiscription.Name = "labelSummaryDiscription";
-            labelSummaryDiscription.Size = new Size(97, 24);
-            labelSummaryDiscription.TabIndex = 0;
-            labelSummaryDiscription.Text = "Summary";
+            labelSummaryDescription.AutoSize = true;
+            labelSummaryDescription.BackColor = Color.Transparent;
+            labelSummaryDescription.Font = new Font("Microsoft Sans Serif", 14.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            labelSummaryDescription.Location = new Point(4, 31);
+            labelSummaryDescription.Name = "labelSummaryDescription";
+            labelSummaryDescription.Size = new Size(97, 24);
+            labelSummaryDescription.TabIndex = 0;
+            labelSummaryDescription.Text = "Summary";
             // 
             // GridSummary
             // 
@@ -122,20 +122,20 @@ namespace PortUsageAnalyzer_CUC
             exitToolStripMenuItem.Text = "Exit";
             exitToolStripMenuItem.Click += new System.EventHandler(exitToolStripMenuItem_Click);
             // 
-            // helpToolStripMenuItem
+            // aboutToolStripMenuItem
             // 
-            helpToolStripMenuItem.Image = Resources.info_24;
-            helpToolStripMenuItem.Name = "helpToolStripMenuItem";
-            helpToolStripMenuItem.Size = new Size(152, 22);
-            helpToolStripMenuItem.Text = "About";
-            helpToolStripMenuItem.Click += new System.EventHandler(aboutToolStripMenuItem_Click);
+            aboutToolStripMenuItem.Image = Resources.info_24;
+            aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            aboutToolStripMenuItem.Size = new Size(152, 22);
+            aboutToolStripMenuItem.Text = "About";
+            aboutToolStripMenuItem.Click += new System.EventHandler(aboutToolStripMenuItem_Click);
             // 
             // FormSummary
             // 
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(650, 420);
-            Controls.Add(labelSummaryDiscription);
+            Controls.Add(labelSummaryDescription);
             Controls.Add(GridSummary);
             Controls.Add(menuStrip1);
             Icon = (Icon)resources.GetObject("$this.Icon");

@@ -71,7 +71,7 @@ namespace PortUsageAnalyzer_CUC
             {
                 case "TPCallDistribution":
                     Logger.Log("    *** Generating summary report for call distribution. ***", true, true, false, false, false, false, false);
-                    labelSummaryDiscription.Text = "Call Distribution Summary";
+                    labelSummaryDescription.Text = "Call Distribution Summary";
                     Task.Factory.StartNew(() =>
                         CallDistributionSummary()
                         );
@@ -83,20 +83,20 @@ namespace PortUsageAnalyzer_CUC
                     break;
                 case "TPPortTimeUse":
                     Logger.Log("    *** Generating summary report for port time usage. ***", true, true, false, false, false, false, false);
-                    labelSummaryDiscription.Text = "Port Time Usage Summary";
+                    labelSummaryDescription.Text = "Port Time Usage Summary";
                     Task.Factory.StartNew(() =>
                         PortTimeUsageSummary());
                     _splashScreen.ShowDialog(this);
                     break;
                 case "TPCallTraffic":
                     Logger.Log("    *** Generating summary report for call traffic. ***", true, true, false, false, false, false, false);
-                    labelSummaryDiscription.Text = "Call Traffic Summary";
+                    labelSummaryDescription.Text = "Call Traffic Summary";
                     Task.Factory.StartNew(() => CallTrafficSummary());
                     _splashScreen.ShowDialog(this);
                     break;
                 case "TPPortAvailability":
                     Logger.Log("    *** Generating summary report for port availability. ***", true, true, false, false, false, false, false);
-                    labelSummaryDiscription.Text = "Port Availability Summary";
+                    labelSummaryDescription.Text = "Port Availability Summary";
                     Task.Factory.StartNew(() =>
                         PortActivitySummary());
                     _splashScreen.ShowDialog(this);
