@@ -300,7 +300,7 @@ namespace PortUsageAnalyzer_CUC
             // fall inside the window, so calls that started before the start time or hung up after
             // the end time are left out. The trailing IN list takes its values from portNames
             // through the "?" placeholders.
-            var sbSqlQuery = "SELECT c.callguid, c.calltype, c.createddatetime, c.portid, c.portsavailabletotakecalls,c.portsinuse, h.createddatetime as HangupTime FROM vw_portactivity as c INNER JOIN vw_portactivity as h ON c.callguid=h.callguid" +
+            var sqlQuery = "SELECT c.callguid, c.calltype, c.createddatetime, c.portid, c.portsavailabletotakecalls,c.portsinuse, h.createddatetime as HangupTime FROM vw_portactivity as c INNER JOIN vw_portactivity as h ON c.callguid=h.callguid" +
                              " " + "WHERE c.createddatetime <= '" + endTime + "' AND c.createddatetime >= '" +
                              startTime + "' AND h.createddatetime <= '" + endTime + "' AND h.createddatetime >= '" +
                              startTime + "' AND c.CallType <> 0 and h.calltype=0 AND c.PortID=h.PortID AND c.PortID" +
@@ -313,7 +313,7 @@ namespace PortUsageAnalyzer_CUC
                 DataTable dtdata;
                 try
                 {
-                    GlobalItems.PubdbConnection.FillDataTable(sbSqlQuery, out dtdata, portNames);
+                    GlobalItems.PubdbConnection.FillDataTable(sqlQuery, out dtdata, portNames);
                 }
                 catch (Exception ex)
                 {
@@ -342,7 +342,7 @@ namespace PortUsageAnalyzer_CUC
                 {
                     try
                     {
-                        GlobalItems.SubdbConnection.FillDataTable(sbSqlQuery, out dtdata, portNames);
+                        GlobalItems.SubdbConnection.FillDataTable(sqlQuery, out dtdata, portNames);
                     }
                     catch (Exception ex)
                     {
@@ -418,7 +418,7 @@ namespace PortUsageAnalyzer_CUC
                     {
                         // The same query and port names run against every node, and all results
                         // are collected into one table.
-                        result = cs.DatabaseFunctions.FillDataTableBlocking(sbSqlQuery, out dtdata, false, portNames);
+                        result = cs.DatabaseFunctions.FillDataTableBlocking(sqlQuery, out dtdata, false, portNames);
                     }
                     catch (Exception ex)
                     {
@@ -1112,14 +1112,14 @@ namespace PortUsageAnalyzer_CUC
             string strMediaPortGroup = SelectedPortGroup;
             // Ports are matched by the group's display name and sorted, which fixes the port
             // numbers assigned below.
-            string sbSqlQuery = "Select DisplayName FROM vw_MediaPort where mediaportgroupdisplayname=? ORDER BY DisplayName";
+            string sqlQuery = "Select DisplayName FROM vw_MediaPort where mediaportgroupdisplayname=? ORDER BY DisplayName";
 
             if (GlobalItems.IsLoadDataFromBackup)
             {
                 DbFetchResultSqlLite result;
                 try
                 {
-                    result = GlobalItems.PubdbConnection.FillDataTable(sbSqlQuery, out dtMediaPorts, strMediaPortGroup);
+                    result = GlobalItems.PubdbConnection.FillDataTable(sqlQuery, out dtMediaPorts, strMediaPortGroup);
                 }
                 catch (Exception ex)
                 {
@@ -1141,11 +1141,11 @@ namespace PortUsageAnalyzer_CUC
                     CloseSplashOnMainThread();
                     return;
                 }
-                sbSqlQuery = "Select Name from Server";
+                sqlQuery = "Select Name from Server";
                 DataTable dtServer;
                 try
                 {
-                    result = GlobalItems.PubdbConnection.FillDataTable(sbSqlQuery, out dtServer);
+                    result = GlobalItems.PubdbConnection.FillDataTable(sqlQuery, out dtServer);
                 }
                 catch (Exception ex)
                 {
@@ -1176,7 +1176,7 @@ namespace PortUsageAnalyzer_CUC
                 DbFetchResult result;
                 try
                 {
-                    result = GlobalItems.CurrentConnectionServer.DatabaseFunctions.FillDataTableBlocking(sbSqlQuery, out dtMediaPorts, false, strMediaPortGroup);
+                    result = GlobalItems.CurrentConnectionServer.DatabaseFunctions.FillDataTableBlocking(sqlQuery, out dtMediaPorts, false, strMediaPortGroup);
                 }
                 catch (Exception ex)
                 {
@@ -1316,11 +1316,11 @@ namespace PortUsageAnalyzer_CUC
             // and later tables keep their rows.
             foreach (string stable in GlobalItems.OSqLiteTables)
             {
-                string sbSqlQuery = "Delete from " + stable.Trim();
+                string sqlQuery = "Delete from " + stable.Trim();
                 DbFetchResultSqlLite res;
                 try
                 {
-                    res = SettingsSqliteDatabaseFunctions.ExecuteNonQuery(sbSqlQuery);
+                    res = SettingsSqliteDatabaseFunctions.ExecuteNonQuery(sqlQuery);
                 }
                 catch (Exception ex)
                 {
