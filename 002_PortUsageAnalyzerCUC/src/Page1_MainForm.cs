@@ -852,8 +852,8 @@ namespace PortUsageAnalyzer_CUC
                     {
                         // Single quotes are doubled because DataTable.Select expects string
                         // literals inside single quotes.
-                        DataRow[] dtRow = dtSubMediaPortGroup.Select("ObjectId='" + dr["ObjectId"].ToString().Replace("'", "''") + "' AND DisplayName='" + dr["DisplayName"].ToString().Replace("'", "''") + "'");
-                        if (dtRow.Length != 1)
+                        DataRow[] matchingRows = dtSubMediaPortGroup.Select("ObjectId='" + dr["ObjectId"].ToString().Replace("'", "''") + "' AND DisplayName='" + dr["DisplayName"].ToString().Replace("'", "''") + "'");
+                        if (matchingRows.Length != 1)
                         {
                             MessageBox.Show("Please select SQLite database report files for a same culster setup.", "Invalid file selection!!!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             buttonNext.Enabled = false;
