@@ -1248,15 +1248,15 @@ namespace PortUsageAnalyzer_CUC
             foreach (DataRow oRow in DtPortActivityData.Rows)
             {
                 //Get the lnePortNumber from  LPortIDNameCollection as per our DisplayName
-                PortIdNameCollection portIdNameCollection = GlobalItems.LPortIdNameCollection.Find(x => x.PortName.Equals(oRow["PortID"].ToString()));
+                PortIdNameCollection portIdName = GlobalItems.LPortIdNameCollection.Find(x => x.PortName.Equals(oRow["PortID"].ToString()));
 
-                if (portIdNameCollection == null)
+                if (portIdName == null)
                 {
                     Logger.Log("(error) unable to found port details for '" + oRow["PortID"] + "' under port list on UpdateSqliteDBWithRawPortData in Welcome page.", true, true, false, false, false, false, false);
                     CloseSplashOnMainThread();
                     return;
                 }
-                int lnePortNumber = Convert.ToInt32(portIdNameCollection.PortNumber);
+                int lnePortNumber = portIdName.PortNumber;
 
                 //convert into local time
                 string lStartTime = Convert.ToDateTime(oRow["createddatetime"].ToString()).ToLocalTime().ToString();
