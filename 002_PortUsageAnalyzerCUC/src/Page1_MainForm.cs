@@ -261,13 +261,10 @@ namespace PortUsageAnalyzer_CUC
                 return;
             }
 
-            var newstartTime = "{0:yyyy-MM-dd HH:mm:ss}";
-
             // Getting date in UTC
-            var startTime = string.Format(newstartTime, Convert.ToDateTime(StartTimePicker.Value).ToUniversalTime());
+            var startTime = string.Format("{0:yyyy-MM-dd HH:mm:ss}", StartTimePicker.Value.ToUniversalTime());
 
-            var newendTime = "{0:yyyy-MM-dd HH:mm:ss}";
-            var endTime = string.Format(newendTime, Convert.ToDateTime(EndTimePicker.Value).ToUniversalTime());
+            var endTime = string.Format("{0:yyyy-MM-dd HH:mm:ss}", EndTimePicker.Value.ToUniversalTime());
             Logger.Log("**** Start loading data. ****", true, true, false, false, false, false, false);
             Logger.Log("    Selected date: " + datePicker.Value.ToLongDateString(), true, true, false, false, false, false, false);
 
