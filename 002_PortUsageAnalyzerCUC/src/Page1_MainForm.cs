@@ -989,7 +989,7 @@ namespace PortUsageAnalyzer_CUC
                                   true, true, false, true, false,
                                   false, false);
             int iService;
-            string strQuery = String.Format("Select Count(*) from vw_vmsserver");
+            string strQuery = "Select Count(*) from vw_vmsserver";
 
             try
             {
@@ -1032,7 +1032,7 @@ namespace PortUsageAnalyzer_CUC
 
             // The connected server is excluded by IP address because Page1_MainForm_Load has
             // already added it to ClusterNodes. Only the other member of a cluster comes back.
-            strQuery = String.Format("Select ObjectId, ClusterMemberId, ClusterState, HostName, IpAddress from vw_vmsserver where IpAddress <> ?");
+            strQuery = "Select ObjectId, ClusterMemberId, ClusterState, HostName, IpAddress from vw_vmsserver where IpAddress <> ?";
 
             DbFetchResult res;
             try
