@@ -1311,9 +1311,9 @@ namespace PortUsageAnalyzer_CUC
 
             // Every table in OSqLiteTables is emptied in turn. The first failure stops the loop,
             // and later tables keep their rows.
-            foreach (string stable in GlobalItems.OSqLiteTables)
+            foreach (string tableName in GlobalItems.OSqLiteTables)
             {
-                string sqlQuery = "Delete from " + stable.Trim();
+                string sqlQuery = "Delete from " + tableName.Trim();
                 DbFetchResultSqlLite res;
                 try
                 {
@@ -1321,13 +1321,13 @@ namespace PortUsageAnalyzer_CUC
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log("(error) while cleasing database table name: " + stable + " on ClearSqliteDB in Welcome page. Error: " + ex.Message, true, true, false, false, false, false, false);
+                    Logger.Log("(error) while cleasing database table name: " + tableName + " on ClearSqliteDB in Welcome page. Error: " + ex.Message, true, true, false, false, false, false, false);
                     CloseSplashOnMainThread();
                     return;
                 }
                 if (!res.Successful)
                 {
-                    Logger.Log("(error) unable to delete all rows from table " + stable + " on ClearSqliteDB in Welcome page. Error: " + res.ErrorDetails, true, true, false, false, false, false, false);
+                    Logger.Log("(error) unable to delete all rows from table " + tableName + " on ClearSqliteDB in Welcome page. Error: " + res.ErrorDetails, true, true, false, false, false, false, false);
                     Logger.Log(String.Format("[debug] Clearing SQLite database. Query={0}\nError={1}", res.SQLQuery, res.ErrorDetails), true, true, false, true, false,
                       false, false);
                     CloseSplashOnMainThread();
