@@ -454,7 +454,7 @@ namespace PortUsageAnalyzer_CUC
 			}
 
 			//update Sqlitedb
-			bool retFlag1 = false;
+			bool rawPortDataSaved = false;
             if (SplashScreen == null)
             {
                 SplashScreen = new FrmSplashScreen();
@@ -462,9 +462,9 @@ namespace PortUsageAnalyzer_CUC
             SplashScreen.SplashLabelText = "Loading...";
             // Activity rows are written to the local RAWPORTDATA table before the counts are
             // shown. A failure here also leaves Run Report disabled.
-            Task.Factory.StartNew(() => UpdateSqliteDbWithRawPortData(out retFlag1));
+            Task.Factory.StartNew(() => UpdateSqliteDbWithRawPortData(out rawPortDataSaved));
             SplashScreen.ShowDialog(this);
-            if (!retFlag1)
+            if (!rawPortDataSaved)
             {
                 Logger.Log("(error) while updating port data into Sqlite database. Plase have a look on log file for more error details",
                                           true, true, false, false, true,
