@@ -127,7 +127,7 @@ namespace PortUsageAnalyzer_CUC
             //find cluster info
             if (!PopulateClusterList())
             {
-                System.Windows.Forms.MessageBox.Show("(error) unable to get Connection severs detail in cluster. Please look log file for error details.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("(error) unable to get Connection severs detail in cluster. Please look log file for error details.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 GlobalItems.FinalExit(false);
                 return;
             }
@@ -562,7 +562,7 @@ namespace PortUsageAnalyzer_CUC
 
         private void ButtonOption_Click(object sender, EventArgs e)
         {
-            contextMenuStrip1.Show(System.Windows.Forms.Control.MousePosition);
+            contextMenuStrip1.Show(Control.MousePosition);
         }
 
 
@@ -932,7 +932,7 @@ namespace PortUsageAnalyzer_CUC
         {
             includeDebugInfoToolStripMenuItem.Checked =
                 !(includeDebugInfoToolStripMenuItem.Checked);
-            Calranex.Utility.Logger.DebugMode = includeDebugInfoToolStripMenuItem.Checked;
+            Logger.DebugMode = includeDebugInfoToolStripMenuItem.Checked;
         }
 
         #region Additional methods
