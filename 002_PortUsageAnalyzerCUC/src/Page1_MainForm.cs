@@ -1091,7 +1091,7 @@ namespace PortUsageAnalyzer_CUC
             resflag = false;
 
             DataTable dtMediaPorts;
-            int i = 0;
+            int portNumber = 0;
 
             Logger.Log("[debug] Entering GeneratePortIDNamePair on 'Welcome Port Usage Analyzer' page.", true, true, false, true, false, false, false);
 
@@ -1214,7 +1214,7 @@ namespace PortUsageAnalyzer_CUC
                 var portIdName = new PortIdNameCollection();
                 // Port numbers are 1-based in DisplayName order because the query sorts by
                 // DisplayName. RAWPORTDATA stores this number, not the port name.
-                portIdName.PortNumber = ++i;
+                portIdName.PortNumber = ++portNumber;
                 portIdName.PortName = oRow["DisplayName"].ToString().Trim();
 
                 try
