@@ -33,7 +33,7 @@ namespace PortUsageAnalyzer_CUC
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.TPWelcomePage = new System.Windows.Forms.TabPage();
             this.buttonPrevious = new System.Windows.Forms.Button();
-            this.labelDiscription = new System.Windows.Forms.Label();
+            this.labelDescription = new System.Windows.Forms.Label();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.ToolStripStatusLabelServerName = new System.Windows.Forms.ToolStripStatusLabel();
             this.ToolStripStatusLabelVersion = new System.Windows.Forms.ToolStripStatusLabel();
@@ -128,7 +128,7 @@ namespace PortUsageAnalyzer_CUC
             // 
             this.TPWelcomePage.BackColor = System.Drawing.SystemColors.ButtonFace;
             this.TPWelcomePage.Controls.Add(this.buttonPrevious);
-            this.TPWelcomePage.Controls.Add(this.labelDiscription);
+            this.TPWelcomePage.Controls.Add(this.labelDescription);
             this.TPWelcomePage.Controls.Add(this.statusStrip1);
             this.TPWelcomePage.Controls.Add(this.buttonOption);
             this.TPWelcomePage.Controls.Add(this.buttonRunReport);
@@ -157,16 +157,16 @@ namespace PortUsageAnalyzer_CUC
             this.buttonPrevious.Visible = false;
             this.buttonPrevious.Click += new System.EventHandler(this.ButtonPrevious_Click);
             // 
-            // labelDiscription
+            // labelDescription
             // 
-            this.labelDiscription.AutoSize = true;
-            this.labelDiscription.BackColor = System.Drawing.Color.Transparent;
-            this.labelDiscription.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.labelDiscription.Location = new System.Drawing.Point(4, 6);
-            this.labelDiscription.Name = "labelDiscription";
-            this.labelDiscription.Size = new System.Drawing.Size(316, 24);
-            this.labelDiscription.TabIndex = 0;
-            this.labelDiscription.Text = "Welcome to Port Usage Analyzer";
+            this.labelDescription.AutoSize = true;
+            this.labelDescription.BackColor = System.Drawing.Color.Transparent;
+            this.labelDescription.Font = new System.Drawing.Font("Microsoft Sans Serif", 14.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelDescription.Location = new System.Drawing.Point(4, 6);
+            this.labelDescription.Name = "labelDescription";
+            this.labelDescription.Size = new System.Drawing.Size(316, 24);
+            this.labelDescription.TabIndex = 0;
+            this.labelDescription.Text = "Welcome to Port Usage Analyzer";
             // 
             // statusStrip1
             // 
@@ -952,7 +952,7 @@ namespace PortUsageAnalyzer_CUC
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel ToolStripStatusLabelServerName;
         private System.Windows.Forms.ToolStripStatusLabel ToolStripStatusLabelVersion;
-        internal System.Windows.Forms.Label labelDiscription;
+        internal System.Windows.Forms.Label labelDescription;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.Button buttonNext;

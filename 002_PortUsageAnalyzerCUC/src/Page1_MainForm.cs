@@ -1383,7 +1383,7 @@ namespace PortUsageAnalyzer_CUC
                 Logger.Log("    Generating SQLite database report file name: " + sDbFileName, true, true, false, false, false, false, false);
                 Logger.Log("    SQLite database report file location: " + sSqliteDbLocation, true, true, false, false, false, false, false);
 
-                if (!raw.IsRawServerDbExits(sSqliteDbLocation))
+                if (!raw.CreateCleanRawServerDb(sSqliteDbLocation))
                 {
                     Logger.Log("(error) while connection to " + sDbFileName + " database in GenerateReport on Welcome page.", true, true, false, false, true, false, false);
                     CloseSplashOnMainThread();

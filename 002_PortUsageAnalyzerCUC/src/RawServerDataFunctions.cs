@@ -21,7 +21,7 @@ namespace PortUsageAnalyzer_CUC
 
         #region RawServerDataFunctions Methods
         //Delete the existing raw server data file if it exists and copy in a clean one
-        internal bool IsRawServerDbExits(string pRawServerDataFile)
+        internal bool CreateCleanRawServerDb(string pRawServerDataFile)
         {
             Logger.Log("[debug] Entering IsRawServerDBExits on RawServerDataFunctions page.", true, true, false, true, false, false, false);
 
