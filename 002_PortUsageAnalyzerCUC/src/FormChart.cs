@@ -174,7 +174,7 @@ namespace PortUsageAnalyzer_CUC
 
                 case "TPPortAvailability":
                     Logger.Log("    *** Generating chart for port availability. ***", true, true, false, false, false, false, false);
-                    ChartingPortAvailablity();
+                    ChartingPortAvailability();
 
                     //Select the respective tab page
                     tabControl1.SelectTab("TPPortAvailability");
@@ -306,13 +306,13 @@ namespace PortUsageAnalyzer_CUC
         {
             // Each toggle reruns the whole charting method, which rereads its table. Generation
             // runs again only if that table is empty.
-            ChartingPortAvailablity();
+            ChartingPortAvailability();
         }
 
         //Chart for port availablity is refreshed based when busy ports check is clicked.
         private void CheckBoxBusyPorts_CheckedChanged(object sender, EventArgs e)
         {
-            ChartingPortAvailablity();
+            ChartingPortAvailability();
         }
 
         //Chart for call distribution is refreshed based when "inbound call" check is clicked.
@@ -505,7 +505,7 @@ namespace PortUsageAnalyzer_CUC
         #region generate chart functions
 
         //Generate the chart based on the selected report type. The chart is generated in its separate chart area.
-        internal void ChartingPortAvailablity()
+        internal void ChartingPortAvailability()
         {
             // Steps: disable the controls, set the title, check the cached table, generate it on a
             // worker behind a modal splash if empty, read it back, add a Time column, pick series
@@ -729,7 +729,7 @@ namespace PortUsageAnalyzer_CUC
         //Generates data required to fill the chart for port availability
         private void GeneratePortAvailabilityData(out bool ret)
         {
-            // Runs on a thread-pool task started from ChartingPortAvailablity. It touches no
+            // Runs on a thread-pool task started from ChartingPortAvailability. It touches no
             // control except the splash, and closes that only through CloseSplashOnMainThread.
             // Every return path must call it, or the modal splash stays open and the caller never
             // resumes.
@@ -937,7 +937,7 @@ namespace PortUsageAnalyzer_CUC
         //Generate the chart based on the selected data. The chart is generated in its separate chart area.
         private void ChartingCallDistribution()
         {
-            // Same cache-then-bind flow as ChartingPortAvailablity, but with one bar stack per
+            // Same cache-then-bind flow as ChartingPortAvailability, but with one bar stack per
             // port and no Time column.
             Logger.Log("[debug] Entering ChartingCallDistribution on 'Chart' page.", true, true, false, true, false, false, false);
 
@@ -1640,7 +1640,7 @@ namespace PortUsageAnalyzer_CUC
                 //Calculate the time in Hour:Minutes format
                 dr.BeginEdit();
 
-                // Same Hour:Minute conversion as in ChartingPortAvailablity: 605 becomes "10:05",
+                // Same Hour:Minute conversion as in ChartingPortAvailability: 605 becomes "10:05",
                 // and minutes of 1440 or more wrap because Hours drops whole days.
                 var ts = TimeSpan.FromMinutes(Convert.ToInt32(dr["Minute"].ToString()));
                 var hour = ts.Hours.ToString();
