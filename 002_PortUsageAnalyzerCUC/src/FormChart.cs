@@ -209,27 +209,27 @@ namespace PortUsageAnalyzer_CUC
             var reportName = _reportName;
             // The timestamp goes into the suggested file name. The pattern yyyyMMdd_HH_mm_ss uses
             // a 24-hour clock and no colons, which Windows file names cannot contain.
-            var dt = String.Format("{0:yyyyMMdd_HH_mm_ss}", DateTime.Now);
+            var timestamp = String.Format("{0:yyyyMMdd_HH_mm_ss}", DateTime.Now);
 
             switch (reportName)
             {
                 case "TPCallDistribution":
-                    jpegFileName = "CallDistribution_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + dt;
+                    jpegFileName = "CallDistribution_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + timestamp;
                     saveJpegChartReport.FileName = jpegFileName;
                     break;
 
                 case "TPPortTimeUse":
-                    jpegFileName = "PortTimeUse_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + dt;
+                    jpegFileName = "PortTimeUse_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + timestamp;
                     saveJpegChartReport.FileName = jpegFileName;
                     break;
 
                 case "TPCallTraffic":
-                    jpegFileName = "CallTraffic_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + dt;
+                    jpegFileName = "CallTraffic_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + timestamp;
                     saveJpegChartReport.FileName = jpegFileName;
                     break;
 
                 case "TPPortAvailability":
-                    jpegFileName = "PortAvailability_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + dt;
+                    jpegFileName = "PortAvailability_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + timestamp;
                     saveJpegChartReport.FileName = jpegFileName;
                     break;
 
