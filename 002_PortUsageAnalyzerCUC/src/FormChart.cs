@@ -796,19 +796,19 @@ namespace PortUsageAnalyzer_CUC
                 var busyPortFinal = "0";
 
                 //Get the number of ports that satisfy the minute condition
-                var dr = srd.Select("STARTMINUTE ='" + i + "'");
+                var minuteRows = srd.Select("STARTMINUTE ='" + i + "'");
 
 
                 // Only records whose STARTMINUTE equals i are matched. A call that spans several
                 // minutes counts toward its starting minute alone.
-                if (dr.Length != 0)
+                if (minuteRows.Length != 0)
                 {
                     // Clone copies only the schema. ImportRow then fills sfd with this minute's
                     // records alone, so the tests and the distinct-port count below see one minute
                     // at a time.
                     var sfd = srd.Clone();
-                    for (var k = 0; k <= dr.Length - 1; k++)
-                        sfd.ImportRow(dr[k]);
+                    for (var k = 0; k <= minuteRows.Length - 1; k++)
+                        sfd.ImportRow(minuteRows[k]);
 
                     //Get all the lines which has a status of 0 = lines not available
                     var dtNotAvailable = sfd.Select("LinesAvailableToTakeCalls=0");
@@ -1782,12 +1782,12 @@ namespace PortUsageAnalyzer_CUC
 
                 // Only records starting in minute i are counted, so a call that spans several
                 // minutes appears in its first minute only.
-                var dr = srd.Select("STARTMINUTE ='" + i + "'");
+                var minuteRows = srd.Select("STARTMINUTE ='" + i + "'");
 
 
-                if (dr.Length != 0)
+                if (minuteRows.Length != 0)
                 {
-                    foreach (var sdr in dr)
+                    foreach (var sdr in minuteRows)
                     {
                         // Find CALLTYPE 1 - Inbound Call, 3 - Notification Dialout, 4 - MWI Dialout, 5 - TRAP Dialout
                         switch (Convert.ToInt16(sdr["CallType"]))
@@ -1815,7 +1815,7 @@ namespace PortUsageAnalyzer_CUC
                         }
 
                         // Only the minute's last record inserts the row, so it holds the minute's full totals.
-                        if (sdr != dr[dr.Length - 1]) continue;
+                        if (sdr != minuteRows[minuteRows.Length - 1]) continue;
 
                         // Insert into the CALLTRAFFIC TABLE
                         //Inserting call traffic data
