@@ -811,20 +811,20 @@ namespace PortUsageAnalyzer_CUC
                         sfd.ImportRow(minuteRows[k]);
 
                     //Get all the lines which has a status of 0 = lines not available
-                    var dtNotAvailable = sfd.Select("LinesAvailableToTakeCalls=0");
+                    var notAvailableRows = sfd.Select("LinesAvailableToTakeCalls=0");
                     //Get all the lines which has a status of 0 = lines not in use
-                    var dtInUse = sfd.Select("LinesInUse=0");
+                    var notInUseRows = sfd.Select("LinesInUse=0");
 
                     // The four branches cover every combination of the two tests, so each minute
                     // with records gets exactly one value pair. A test is true when every record
                     // of the minute has that column at 0.
-                    if (dtNotAvailable.Length == sfd.Rows.Count && dtInUse.Length == sfd.Rows.Count)
+                    if (notAvailableRows.Length == sfd.Rows.Count && notInUseRows.Length == sfd.Rows.Count)
                     {
                         // 1. Both conditions are dead hence we create emtpy values here
                         availablePortFinal = "0";
                         busyPortFinal = "0";
                     }
-                    else if (dtNotAvailable.Length != sfd.Rows.Count && dtInUse.Length == sfd.Rows.Count)
+                    else if (notAvailableRows.Length != sfd.Rows.Count && notInUseRows.Length == sfd.Rows.Count)
                     {
                         // 2. You got a case where there are no calls in use but the lines available is fluctuating
                         //Get all the number of ports used based on the port numbrs
@@ -835,7 +835,7 @@ namespace PortUsageAnalyzer_CUC
                         availablePortFinal = (GlobalItems.LPortIdNameCollection.Count - dtAnalogPorts.Rows.Count).ToString();
                         busyPortFinal = "0";
                     }
-                    else if (dtNotAvailable.Length == sfd.Rows.Count && dtInUse.Length != sfd.Rows.Count)
+                    else if (notAvailableRows.Length == sfd.Rows.Count && notInUseRows.Length != sfd.Rows.Count)
                     {
                         // 3. You got a case where there are no lines available but the calls in use is fluctuating
                         var dtAnalogPorts = sfd.DefaultView.ToTable(true, "PORT");
@@ -845,7 +845,7 @@ namespace PortUsageAnalyzer_CUC
                         busyPortFinal = dtAnalogPorts.Rows.Count.ToString();
                         availablePortFinal = "0";
                     }
-                    else if (dtNotAvailable.Length != sfd.Rows.Count && dtInUse.Length != sfd.Rows.Count)
+                    else if (notAvailableRows.Length != sfd.Rows.Count && notInUseRows.Length != sfd.Rows.Count)
                     {
                         // 4. You got a case where there are lines available and also calls in use
                         //Get all the number of ports used based on the port numbrs
