@@ -1162,13 +1162,13 @@ namespace PortUsageAnalyzer_CUC
                 //Get port name
                 var portName = GlobalItems.LPortIdNameCollection[i].PortName;
 
-                var sqd = sqr.Select("Port=" + GlobalItems.LPortIdNameCollection[i].PortNumber);
+                var portRows = sqr.Select("Port=" + GlobalItems.LPortIdNameCollection[i].PortNumber);
                 // A port with no raw records gets no CallDistribution row, so the table can have
                 // fewer rows than the collection has ports.
-                if (sqd.Length != 0)
+                if (portRows.Length != 0)
                 {
                     //Accumulate total for each call type
-                    foreach (var sdr in sqd)
+                    foreach (var sdr in portRows)
                     {
                         // Find CALLTYPE 1 - Inbound Call, 3 - Notification Dialout, 4 - MWI Dialout, 5 - TRAP Dialout
                         switch (Convert.ToInt16(sdr["CallType"]))
@@ -1457,12 +1457,12 @@ namespace PortUsageAnalyzer_CUC
                 //Get port name
                 var portName = GlobalItems.LPortIdNameCollection[i].PortName;
 
-                var sqd = sqr.Select("Port=" + GlobalItems.LPortIdNameCollection[i].PortNumber);
+                var portRows = sqr.Select("Port=" + GlobalItems.LPortIdNameCollection[i].PortNumber);
                 // A port with no raw records gets no PortTimeUsage row.
-                if (sqd.Length != 0)
+                if (portRows.Length != 0)
                 {
                     //Accumulate total for each call type
-                    foreach (var sdr in sqd)
+                    foreach (var sdr in portRows)
                     {
                         // Find CALLTYPE 1 - Inbound Call, 3 - Notification Dialout, 4 - MWI Dialout, 5 - TRAP Dialout
                         switch (Convert.ToInt16(sdr["CallType"]))
