@@ -785,7 +785,7 @@ namespace PortUsageAnalyzer_CUC
             // end 482 give rows 480, 481 and 482.
             var end = Convert.ToInt16(dt.Compute("MAX(endminute)", string.Empty));
 
-            // Select runs on this copy, and the rows imported into sfd come from it.
+            // Select runs on this copy, and the rows imported into minuteTable come from it.
             var srd = dt.Copy();
 
             for (var i = start; i <= end; i++)
@@ -803,53 +803,53 @@ namespace PortUsageAnalyzer_CUC
                 // minutes counts toward its starting minute alone.
                 if (minuteRows.Length != 0)
                 {
-                    // Clone copies only the schema. ImportRow then fills sfd with this minute's
+                    // Clone copies only the schema. ImportRow then fills minuteTable with this minute's
                     // records alone, so the tests and the distinct-port count below see one minute
                     // at a time.
-                    var sfd = srd.Clone();
+                    var minuteTable = srd.Clone();
                     for (var k = 0; k <= minuteRows.Length - 1; k++)
-                        sfd.ImportRow(minuteRows[k]);
+                        minuteTable.ImportRow(minuteRows[k]);
 
                     //Get all the lines which has a status of 0 = lines not available
-                    var notAvailableRows = sfd.Select("LinesAvailableToTakeCalls=0");
+                    var notAvailableRows = minuteTable.Select("LinesAvailableToTakeCalls=0");
                     //Get all the lines which has a status of 0 = lines not in use
-                    var notInUseRows = sfd.Select("LinesInUse=0");
+                    var notInUseRows = minuteTable.Select("LinesInUse=0");
 
                     // The four branches cover every combination of the two tests, so each minute
                     // with records gets exactly one value pair. A test is true when every record
                     // of the minute has that column at 0.
-                    if (notAvailableRows.Length == sfd.Rows.Count && notInUseRows.Length == sfd.Rows.Count)
+                    if (notAvailableRows.Length == minuteTable.Rows.Count && notInUseRows.Length == minuteTable.Rows.Count)
                     {
                         // 1. Both conditions are dead hence we create emtpy values here
                         availablePortFinal = "0";
                         busyPortFinal = "0";
                     }
-                    else if (notAvailableRows.Length != sfd.Rows.Count && notInUseRows.Length == sfd.Rows.Count)
+                    else if (notAvailableRows.Length != minuteTable.Rows.Count && notInUseRows.Length == minuteTable.Rows.Count)
                     {
                         // 2. You got a case where there are no calls in use but the lines available is fluctuating
                         //Get all the number of ports used based on the port numbrs
-                        var dtAnalogPorts = sfd.DefaultView.ToTable(true, "PORT");
+                        var dtAnalogPorts = minuteTable.DefaultView.ToTable(true, "PORT");
                         // ToTable(true, "PORT") keeps distinct port values, so several records on
                         // one port in the same minute count as one port. Example: 24 ports in the
                         // collection and records on 3 distinct ports give 21 available and 0 busy.
                         availablePortFinal = (GlobalItems.LPortIdNameCollection.Count - dtAnalogPorts.Rows.Count).ToString();
                         busyPortFinal = "0";
                     }
-                    else if (notAvailableRows.Length == sfd.Rows.Count && notInUseRows.Length != sfd.Rows.Count)
+                    else if (notAvailableRows.Length == minuteTable.Rows.Count && notInUseRows.Length != minuteTable.Rows.Count)
                     {
                         // 3. You got a case where there are no lines available but the calls in use is fluctuating
-                        var dtAnalogPorts = sfd.DefaultView.ToTable(true, "PORT");
+                        var dtAnalogPorts = minuteTable.DefaultView.ToTable(true, "PORT");
                         // With no line available in any record, the distinct ports seen in the
                         // minute are all counted as busy. Example: records on 4 distinct ports
                         // give 0 available and 4 busy.
                         busyPortFinal = dtAnalogPorts.Rows.Count.ToString();
                         availablePortFinal = "0";
                     }
-                    else if (notAvailableRows.Length != sfd.Rows.Count && notInUseRows.Length != sfd.Rows.Count)
+                    else if (notAvailableRows.Length != minuteTable.Rows.Count && notInUseRows.Length != minuteTable.Rows.Count)
                     {
                         // 4. You got a case where there are lines available and also calls in use
                         //Get all the number of ports used based on the port numbrs
-                        var dtAnalogPorts = sfd.DefaultView.ToTable(true, "PORT");
+                        var dtAnalogPorts = minuteTable.DefaultView.ToTable(true, "PORT");
 
                         // Available plus busy equals the port count here. Example: 24 ports and 5
                         // distinct ports with records give 19 available and 5 busy.
