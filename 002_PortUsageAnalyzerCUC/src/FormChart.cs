@@ -125,7 +125,7 @@ namespace PortUsageAnalyzer_CUC
         }
 
         //Chart is generated for the requested data for the requested chart.
-        private void PortAvailabilityChart_Load(object sender, EventArgs e)
+        private void FormChart_Load(object sender, EventArgs e)
         {
             // With no DatabaseServerName the status strip is hidden. Otherwise it would keep the
             // designer placeholders "Server Name" and "Version".
@@ -2759,7 +2759,7 @@ namespace PortUsageAnalyzer_CUC
             Name = "FormChart";
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Chart";
-            Load += PortAvailabilityChart_Load;
+            Load += FormChart_Load;
             tabControl1.ResumeLayout(false);
             TPPortAvailability.ResumeLayout(false);
             groupBox1.ResumeLayout(false);
