@@ -204,14 +204,13 @@ namespace PortUsageAnalyzer_CUC
             saveJpegChartReport.InitialDirectory = Settings.Default.JpegFileLoation;
 
             string jpegFileName;
-            // Saving, like printing, picks the chart from the main form's tab selected when this form
-            // loaded. The file holds that chart whatever tab is showing on either form.
-            var reportName = _reportName;
             // The timestamp goes into the suggested file name. The pattern yyyyMMdd_HH_mm_ss uses
             // a 24-hour clock and no colons, which Windows file names cannot contain.
             var timestamp = String.Format("{0:yyyyMMdd_HH_mm_ss}", DateTime.Now);
 
-            switch (reportName)
+            // Saving, like printing, picks the chart from the main form's tab selected when this form
+            // loaded. The file holds that chart whatever tab is showing on either form.
+            switch (_reportName)
             {
                 case "TPCallDistribution":
                     jpegFileName = "CallDistribution_" + GlobalItems.CurrentConnectionServer.DatabaseServerName + "_" + timestamp;
@@ -264,7 +263,7 @@ namespace PortUsageAnalyzer_CUC
             // A write error is shown to the user and ends the process without the completion line.
             try
             {
-                switch (reportName)
+                switch (_reportName)
                 {
                     case "TPCallDistribution":
                         Logger.Log("    Storing call distribution chart as a JPEG image: " + saveJpegChartReport.FileName,
@@ -422,12 +421,9 @@ namespace PortUsageAnalyzer_CUC
 
 
             // The chart is chosen from the main form's tab selected when this form loaded, as when saving.
-            var reportName = _reportName;
-
-
             try
             {
-                switch (reportName)
+                switch (_reportName)
                 {
                     case "TPCallDistribution":
                         Logger.Log("    Printing call distribution chart.", true, true, false, false, false, false, false);
