@@ -1,7 +1,7 @@
 -- Stand-in for the CUCXNDB database of the voice messaging server (see stubs/IBM.Data.Informix): the tables
 -- behind the views that the program and the Calranex library query, with the columns they name. No rows.
 CREATE TABLE vw_version (Version TEXT);
-CREATE TABLE vw_location (ObjectId TEXT, IsPrimary SMALLINT);
+CREATE TABLE vw_location (ObjectId TEXT, IsPrimary SMALLINT, DisplayName TEXT, DTMFAccessId TEXT);
 CREATE TABLE vw_vmsserver (ObjectId TEXT, ClusterMemberId INTEGER, ClusterState INTEGER, HostName TEXT, IpAddress TEXT);
 CREATE TABLE vw_mediaportgroup (ObjectId TEXT, DisplayName TEXT);
 CREATE TABLE vw_mediaport (ObjectId TEXT, DisplayName TEXT, MediaPortGroupDisplayName TEXT, MediaPortGroupObjectId TEXT);

@@ -23,7 +23,7 @@ namespace PortUsageAnalyzer.Tests
         internal static ConnectionServer Login(string rows = "", string version = "12.5.1.10000-1")
         {
             StandIn.Server(Host);
-            StandIn.Execute(Host, "CUCXNDB", "INSERT INTO vw_version VALUES (?); INSERT INTO vw_location VALUES ('loc-9', 0), ('loc-5', 1);" + rows, version);
+            StandIn.Execute(Host, "CUCXNDB", "INSERT INTO vw_version VALUES (?); INSERT INTO vw_location (ObjectId, IsPrimary) VALUES ('loc-9', 0), ('loc-5', 1);" + rows, version);
             var server = new ConnectionServer();
             Assert.True(server.LoginDatabaseBlocking("admin", "secret", Host, "", ""), server.DatabaseLastError);
             return server;
@@ -229,7 +229,8 @@ namespace PortUsageAnalyzer.Tests
         {
             using (var server = Login("INSERT INTO vw_globaluser (ObjectId, DisplayName, DTMFAccessId) VALUES ('u-1', 'John', '1001'); INSERT INTO vw_handler VALUES ('h-1', 3), ('h-9', 9);" +
                 " INSERT INTO vw_callhandler (ObjectId, DisplayName, DTMFAccessId) VALUES ('h-1', 'Main', '500'); INSERT INTO vw_alias VALUES ('JSmith', 'u-1', NULL);" +
-                " INSERT INTO vw_dtmfaccessid (DTMFAccessId, IdIndex, PartitionObjectId, Parent_GlobalUserObjectId, Parent_HandlerObjectId) VALUES ('1001', 0, 'p-1', 'u-1', NULL), ('500', 0, 'p-1', NULL, 'h-1');"))
+                " INSERT INTO vw_dtmfaccessid (DTMFAccessId, IdIndex, PartitionObjectId, Parent_GlobalUserObjectId, Parent_HandlerObjectId) VALUES ('1001', 0, 'p-1', 'u-1', NULL), ('500', 0, 'p-1', NULL, 'h-1');" +
+                " INSERT INTO vw_location VALUES ('loc-2', 0, 'Branch', '8001'); INSERT INTO vw_dtmfaccessid (DTMFAccessId, IdIndex, PartitionObjectId, Parent_LocationObjectId) VALUES ('8001', 0, 'part-2', 'loc-2');"))
             {
                 Db db = server.DatabaseFunctions;
                 string description;
@@ -237,6 +238,8 @@ namespace PortUsageAnalyzer.Tests
                 Assert.Equal("[User] John x 1001", description);
                 Assert.True(db.ExtensionExists("500", "p-1", out description));
                 Assert.Equal("[Call Hanlder] Main x 500", description);
+                Assert.True(db.ExtensionExists("8001", "part-2", out description));
+                Assert.Equal("[Location] Branch x 8001", description);
                 Assert.False(db.ExtensionExists("500", "p-2", out description));
                 Assert.Equal("[Unknown Handler Type]", db.GetObjectDescription("h-9", Db.ObjectsTypesWithExtensions.Handler));
                 Assert.Equal("NO MATCH FOUND", db.GetObjectDescription("d-1", Db.ObjectsTypesWithExtensions.PublicDistributionList));

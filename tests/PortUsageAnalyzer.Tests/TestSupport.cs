@@ -182,7 +182,7 @@ namespace PortUsageAnalyzer.Tests
             foreach (var host in hosts)
             {
                 Server(host);
-                Execute(host, "CUCXNDB", "INSERT INTO vw_version VALUES ('12.5.1.10000-1'); INSERT INTO vw_location VALUES ('loc-1', 1);" +
+                Execute(host, "CUCXNDB", "INSERT INTO vw_version VALUES ('12.5.1.10000-1'); INSERT INTO vw_location (ObjectId, IsPrimary) VALUES ('loc-1', 1);" +
                     " INSERT INTO vw_mediaportgroup VALUES ('pg-1', 'Group A');" +
                     " INSERT INTO vw_mediaport VALUES ('p-1', 'Port 1', 'Group A', 'pg-1'), ('p-2', 'Port 2', 'Group A', 'pg-1');");
                 for (int member = 0; member < hosts.Length; member++)
