@@ -1389,17 +1389,7 @@ namespace Calranex.Unity.Connection
                     }
                     if (pObjectIdColumnName.Length == 0)
                     {
-                        try
-                        {
-                            pObjectIdReturn = dataReader[0].ToString();
-                        }
-                        catch (Exception ex)
-                        {
-                            tempResult.Successful = false;
-                            tempResult.ErrorDetails = "(error) in CallStoredProc fetching return value from stored procedure: " + ex.Message;
-                            tempResult.SqlQuery = GetFullSQLQueryWithParams(pExecuteString, _command);
-                            Logger.Log(tempResult.ErrorDetails);
-                        }
+                        pObjectIdReturn = dataReader[0].ToString();
                     }
                     else
                     {
